@@ -1,0 +1,11 @@
+namespace NS_ListOfMyGoogleGames_6
+{
+	public class ListOfMyGoogleGames_WWWLocalizationEnum 
+	{
+		public enum EnumMain
+		{
+			EN,
+			RU
+		}
+	}
+}
