@@ -70,7 +70,7 @@ namespace NS_ListOfMyGoogleGames_6
 
             if (en_curentDrawMode == EN_DrawMode.TEXTURE_AND_TEXT || en_curentDrawMode == EN_DrawMode.TEXTURE_ONLY)
             {
-                if (VelvavelGUI.GetInstance().Button(_rectPos, texture2D, text) == VelvavelGUI.EN_ButtonStates.BUTTON_PRESSED)
+                if (VelvavelGUI.GetInstance().Button(_rectPos, texture2D, text) == InputSafeInsideOnGUI.EnTouchPhase.PressdNow)
                 {
                     returnValue = true;
                 }
@@ -78,7 +78,7 @@ namespace NS_ListOfMyGoogleGames_6
             else
             if (en_curentDrawMode   == EN_DrawMode.TEXT_ONLY)
             {
-                if (VelvavelGUI.GetInstance().Button(_rectPos, text) == VelvavelGUI.EN_ButtonStates.BUTTON_PRESSED)
+                if (VelvavelGUI.GetInstance().Button(_rectPos, text) == InputSafeInsideOnGUI.EnTouchPhase.PressdNow)
                 {
                     returnValue = true;
                 }
@@ -220,7 +220,7 @@ namespace NS_ListOfMyGoogleGames_6
 
         void DrawButton_CloseRecCross()
         {
-            if (VelvavelGUI.GetInstance().Button(GetRect_CloseRecCross(), ListOfMyGoogleGamesTextures.Texture_FromResources_RedCross) == VelvavelGUI.EN_ButtonStates.BUTTON_PRESSED)
+            if (VelvavelGUI.GetInstance().Button(GetRect_CloseRecCross(), ListOfMyGoogleGamesTextures.Texture_FromResources_RedCross) == InputSafeInsideOnGUI.EnTouchPhase.PressdNow)
             {
                 en_curentState = EN_curentState.PANEL_CLOSED;
             }
@@ -329,7 +329,7 @@ namespace NS_ListOfMyGoogleGames_6
             int sizeIcon = ListOfMyGoogleGames_Overwrite_2.GetButtonsSize();
             Rect rect = new Rect(0, ListOfMyGoogleGames_Overwrite_2.GetTopOffset(), sizeIcon, sizeIcon);
 
-            if (VelvavelGUI.GetInstance().Button(rect, panel_game.GetCurentApplicationTexture()) == VelvavelGUI.EN_ButtonStates.BUTTON_PRESSED)
+            if (VelvavelGUI.GetInstance().Button(rect, panel_game.GetCurentApplicationTexture()) == InputSafeInsideOnGUI.EnTouchPhase.PressdNow)
             {
                 en_curentState = EN_curentState.PANEL_ADS_OPENED;
             }
@@ -346,7 +346,7 @@ namespace NS_ListOfMyGoogleGames_6
                 bool isPressed = false;
 
                 if (VelvavelGUI.GetInstance().Button(ListOfMyGoogleGames_Overwrite_2.GetRect_MainPanel(), "+" + panel_text.Get_newMessagesCounter()) 
-                    == VelvavelGUI.EN_ButtonStates.BUTTON_PRESSED)
+                    == InputSafeInsideOnGUI.EnTouchPhase.PressdNow)
                 {
                     isPressed = true;
                 }
@@ -360,7 +360,7 @@ namespace NS_ListOfMyGoogleGames_6
                 {
                     bool isPressed = false;
 
-                    if (VelvavelGUI.GetInstance().Button(ListOfMyGoogleGames_Overwrite_2.GetRect_MainPanel(), panel_game.GetCurentApplicationTexture()) == VelvavelGUI.EN_ButtonStates.BUTTON_PRESSED)
+                    if (VelvavelGUI.GetInstance().Button(ListOfMyGoogleGames_Overwrite_2.GetRect_MainPanel(), panel_game.GetCurentApplicationTexture()) == InputSafeInsideOnGUI.EnTouchPhase.PressdNow)
                     {
                         isPressed = true;
                     }
@@ -373,7 +373,7 @@ namespace NS_ListOfMyGoogleGames_6
                 bool isPressed = false;
 
                 if (VelvavelGUI.GetInstance().Button(ListOfMyGoogleGames_Overwrite_2.GetRect_MainPanel(), string.Empty)
-                    == VelvavelGUI.EN_ButtonStates.BUTTON_PRESSED)
+                    == InputSafeInsideOnGUI.EnTouchPhase.PressdNow)
                 {
                     isPressed = true;
                 }
@@ -429,7 +429,7 @@ namespace NS_ListOfMyGoogleGames_6
             {
                 bool isPressed = false;
 
-                if (VelvavelGUI.GetInstance().Button(ListOfMyGoogleGames_Overwrite.GetRect_SeparatePanel_TextPanel(), GetGuiContent().text) == VelvavelGUI.EN_ButtonStates.BUTTON_PRESSED)
+                if (VelvavelGUI.GetInstance().Button(ListOfMyGoogleGames_Overwrite.GetRect_SeparatePanel_TextPanel(), GetGuiContent().text) == InputSafeInsideOnGUI.EnTouchPhase.PressdNow)
                 {
                     isPressed = true;
                 }
@@ -556,21 +556,21 @@ namespace NS_ListOfMyGoogleGames_6
                 Rect rectButtonCurentApplicationImage = new Rect(Screen.width / 2 - sizeIcon / 2, offsetElementsFromTop, sizeIcon, sizeIcon);
 
                 //Left
-                if (VelvavelGUI.GetInstance().Button(rectButtonPrevious, "<") == VelvavelGUI.EN_ButtonStates.BUTTON_PRESSED)
+                if (VelvavelGUI.GetInstance().Button(rectButtonPrevious, "<") == InputSafeInsideOnGUI.EnTouchPhase.PressdNow)
                 {
                     ListOfMyGoogleGames_Manager_2.GetInstance().PreviousApplication();
                 }
 
                 //Image
                 if (VelvavelGUI.GetInstance().Button(rectButtonCurentApplicationImage, GetCurentApplicationTexture()) 
-                    == VelvavelGUI.EN_ButtonStates.BUTTON_PRESSED)
+                    == InputSafeInsideOnGUI.EnTouchPhase.PressdNow)
                 {
                     // Returning here skips the next button and the label for this frame.
                     return EN_returnType.GAME_SELECTED;
                 }
 
                 //Right
-                if (VelvavelGUI.GetInstance().Button(rectButtonNext, ">") == VelvavelGUI.EN_ButtonStates.BUTTON_PRESSED)
+                if (VelvavelGUI.GetInstance().Button(rectButtonNext, ">") == InputSafeInsideOnGUI.EnTouchPhase.PressdNow)
                 {
                     ListOfMyGoogleGames_Manager_2.GetInstance().NextApplication();
                 }

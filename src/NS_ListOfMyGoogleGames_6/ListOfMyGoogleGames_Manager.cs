@@ -52,13 +52,13 @@ namespace NS_ListOfMyGoogleGames_6
 		void Update()
 		{
             if (ListOfMyGoogleGames_LoadFromWWW.Instance().GetOnlyOneAppAdvertationIndex() >= 0
-                && listOfMyGoogleGames_GUI.GetEN_curentState () == ListOfMyGoogleGames_GUI.EN_curentState.PANEL_CLOSED)
+                && listOfMyGoogleGames_GUI.GetEN_curentState () == ListOfMyGoogleGames_GUI.EN_curentState.PANEL_MAIN)
             {
                 SelectApplicanionThatSouldBeAllTheTime();
             }
             else
                 if (ListOfMyGoogleGames_LoadFromWWW.Instance().GetOnlyOneAppAdvertationIndex() == -1
-                && listOfMyGoogleGames_GUI.GetEN_curentState() == ListOfMyGoogleGames_GUI.EN_curentState.PANEL_CLOSED
+                && listOfMyGoogleGames_GUI.GetEN_curentState() == ListOfMyGoogleGames_GUI.EN_curentState.PANEL_MAIN
                 && Time.time - lastTime_AppChanged > ListOfMyGoogleGames_Overwrite.GetAppsAutoSlideIntervalSeconds)
                 {
                     NextApplication();

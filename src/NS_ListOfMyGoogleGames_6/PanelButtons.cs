@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using NS_AdMobVelvavel;
+using NS_VelvavelGUI_1;
 using ScreenPersantage_v1f1;
 using PixelPerfect_v1f1;
 

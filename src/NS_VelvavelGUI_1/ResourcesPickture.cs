@@ -13,6 +13,8 @@ namespace NS_VelvavelGUI_1
 
         private static Texture2D button_pressd_effect_private;
 
+        private static Texture2D previous_level_private;
+
         //Singl
         static ResourcesPickture()
         {
@@ -20,6 +22,7 @@ namespace NS_VelvavelGUI_1
             // them.
             ResoursesPicktureStaticbase.Load(out button_normal_private, "button_normal");
             ResoursesPicktureStaticbase.Load(out button_pressd_effect_private, "button_pressd_effect");
+            ResoursesPicktureStaticbase.Load(out previous_level_private, "previous_level");
         }
 
         //get/set - keeper functions-----------------------------------------------------------------
@@ -31,6 +34,11 @@ namespace NS_VelvavelGUI_1
         public static Texture2D Get_button_pressd_effect()
         {
             return button_pressd_effect_private;
+        }
+
+        public static Texture2D previous_level()
+        {
+            return previous_level_private;
         }
     }
 }

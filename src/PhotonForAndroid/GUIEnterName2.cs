@@ -129,7 +129,7 @@ namespace PhotonForAndroid
             // value left by the previous pass.
             if (NS_MyGUI.VelvavelGUIStatic.ButtonShowStates(__rect, NS_Localizator_5.Localizator.I.String(LE_XML_common.PLAY), TextAnchor.MiddleCenter, false) == NS_MyGUI.VelvavelGUIStatic.EnButtonState.UP_ON_DOWN_RECT)
             {
-                PhotonForAndroid.EnterNameBase.Instance().NameWasEntered = true;
+                EnterNameBase.Instance().NameWasEntered = true;
                 wasEntaredName = true;
                 GlobalLevelVars.Name = playerName;
                 ret = true;

@@ -112,7 +112,7 @@ namespace PhotonForAndroid
         {
             if (GlobalLevelVars.GenreIsMale)
             {
-                if (NS_Localizator_5.Localizator.GetLanguargeSelected() == NS_Localizator_5.En_languargeSelected.ENGLUSH)
+                if (NS_Localizator_5.Localizator.GetLanguargeSelected() == NS_Localizator_5.AndroidFolderStructure.EN_LocalizationsNamesInInglshFILLD_BY_HANDS.EN)
                 {
                     firstNameLocalizdArray = EN_NamesArray.GetMaleNamesFirst();
                 }
@@ -123,7 +123,7 @@ namespace PhotonForAndroid
             }
             else
             {
-                if (NS_Localizator_5.Localizator.GetLanguargeSelected() == NS_Localizator_5.En_languargeSelected.ENGLUSH)
+                if (NS_Localizator_5.Localizator.GetLanguargeSelected() == NS_Localizator_5.AndroidFolderStructure.EN_LocalizationsNamesInInglshFILLD_BY_HANDS.EN)
                 {
                     firstNameLocalizdArray = EN_NamesArray.GetFemaleNamesFirst();
                 }
@@ -236,7 +236,7 @@ namespace PhotonForAndroid
             Rect __rect = new Rect(Screen.width / 2 - generallWidth / 2, __downOffsetPixeles, generallWidth, buttonHeight);
             if (NS_MyGUI.VelvavelGUIStatic.ButtonShowStates(__rect, NS_Localizator_5.Localizator.I.String(LE_XML_common.PLAY), TextAnchor.MiddleCenter, false) == NS_MyGUI.VelvavelGUIStatic.EnButtonState.UP_ON_DOWN_RECT)
             {
-                PhotonForAndroid.EnterNameBase.Instance().NameWasEntered = true;
+                EnterNameBase.Instance().NameWasEntered = true;
                 __retBool_SendBooBack = true;
                 PlayerPrefs.SetString("PlayerNAme", GlobalLevelVars.Name);
             }

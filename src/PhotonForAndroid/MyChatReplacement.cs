@@ -115,7 +115,7 @@ namespace PhotonForAndroid
 			// Any language other than English falls back to the Russian phrases. Every phrase
 			// array must have the same length and order, or index-based messages will show the
 			// wrong text on other devices.
-			if (Localizator.GetLanguargeSelected() == Localizator.EN_language.ENG){
+			if (Localizator.GetLanguargeSelected() == AndroidFolderStructure.EN_LocalizationsNamesInInglshFILLD_BY_HANDS.EN){
 				FrazesLocalized = EN_MyChatReplacement_Frazes.GetFrazesArray();
 			}else{
 				FrazesLocalized = RU_MyChatReplacement_Frazes.GetFrazesArray();

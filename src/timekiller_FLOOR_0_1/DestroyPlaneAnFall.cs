@@ -1,5 +1,4 @@
 using UnityEngine;
-using MyChat;
 
 namespace timekiller_FLOOR_0_1
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System;
 using UnityEngine;
 using NS_AdMobVelvavel;
-using MyChat;
 using NS_MyGUI;
 using ScreenPersantage_v1f1;
 

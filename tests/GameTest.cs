@@ -1,0 +1,109 @@
+// Test helpers: every test starts from an empty engine, and a local HTTP server plays the game's web
+// hosts (the tests point HttpClient's proxy at it, as http_proxy does for the game).
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class GameTest : IDisposable
+{
+    protected GameTest() { Host.Reset(); }
+
+    public virtual void Dispose() { HttpClient.DefaultProxy = new WebProxy(); }
+
+    /// <summary>A GameObject with the script, its private serialized fields set before Awake, as a scene does.</summary>
+    protected static T Create<T>(params (string field, object value)[] fields) where T : MonoBehaviour
+    {
+        GameObject go = new GameObject(typeof(T).Name);
+        go.SetActive(false);
+        T script = go.AddComponent<T>();
+        foreach ((string field, object value) in fields) Set(script, field, value);
+        go.SetActive(true);
+        return script;
+    }
+
+    protected static void Set(object target, string field, object value)
+    {
+        for (Type t = target.GetType(); t != null; t = t.BaseType)
+        {
+            var f = t.GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+            if (f != null) { f.SetValue(target, value); return; }
+        }
+        throw new ArgumentException("no field " + field);
+    }
+
+    /// <summary>Builds the "sceneLoader" level as the game holds it: one SceneLoader with its wait image.</summary>
+    protected static void BuildSceneLoaderLevel()
+    {
+        Host.SceneBuilder = level =>
+        {
+            if (level == "sceneLoader") Create<SceneLoader>(("waitImage", new Texture2D(64, 32)));
+        };
+    }
+
+    protected static GuiControl Shown(string text) { return Host.Find(text); }
+}
+
+/// <summary>An HTTP server on 127.0.0.1 that answers the game's requests, used as its proxy.</summary>
+public sealed class LocalServer : IDisposable
+{
+    readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+    readonly Func<string, string, string, (int status, string body, int delayMs)> answer;
+    public readonly List<string> Received = new List<string>();
+
+    /// <summary>answer(method, url, body) gives the status, the body and a delay before answering.</summary>
+    public LocalServer(Func<string, string, string, (int, string, int)> answer)
+    {
+        this.answer = answer;
+        listener.Start();
+        HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port);
+        Task.Run(Accept);
+    }
+
+    public static LocalServer Answering(string body) { return new LocalServer((m, u, b) => (200, body, 0)); }
+
+    async Task Accept()
+    {
+        while (true)
+        {
+            TcpClient client;
+            try { client = await listener.AcceptTcpClientAsync(); } catch { return; }
+            _ = Task.Run(() => Serve(client));
+        }
+    }
+
+    void Serve(TcpClient client)
+    {
+        using (client)
+        using (NetworkStream stream = client.GetStream())
+        {
+            string head = string.Empty;
+            int b;
+            while (!head.EndsWith("\r\n\r\n") && (b = stream.ReadByte()) >= 0) head += (char)b;
+            string[] lines = head.Split("\r\n");
+            string[] request = lines[0].Split(' ');
+            int length = 0;
+            foreach (string l in lines)
+                if (l.StartsWith("Content-Length:", StringComparison.OrdinalIgnoreCase)) length = int.Parse(l.Substring(15).Trim());
+            byte[] body = new byte[length];
+            for (int read = 0; read < length;) read += stream.Read(body, read, length - read);
+            string bodyText = Encoding.UTF8.GetString(body);
+            lock (Received) Received.Add(request[0] + " " + request[1] + (length > 0 ? " " + bodyText : string.Empty));
+            (int status, string text, int delay) = answer(request[0], request[1], bodyText);
+            if (delay > 0) Thread.Sleep(delay);
+            byte[] bytes = Encoding.UTF8.GetBytes(text);
+            byte[] header = Encoding.ASCII.GetBytes("HTTP/1.1 " + status + " X\r\nContent-Length: " + bytes.Length + "\r\nConnection: close\r\n\r\n");
+            try { stream.Write(header); stream.Write(bytes); } catch (System.IO.IOException) { }
+        }
+    }
+
+    public void Dispose() { listener.Stop(); }
+}
