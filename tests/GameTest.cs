@@ -52,6 +52,19 @@ public abstract class GameTest : IDisposable
     protected static GuiControl Shown(string text) { return Host.Find(text); }
 }
 
+public static class HttpClientProxy
+{
+    /// <summary>Requests go to a port of this machine where nothing listens, as when the game's server is down.</summary>
+    public static void PointAtClosedPort()
+    {
+        TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+        l.Start();
+        int port = ((IPEndPoint)l.LocalEndpoint).Port;
+        l.Stop();
+        HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + port);
+    }
+}
+
 /// <summary>An HTTP server on 127.0.0.1 that answers the game's requests, used as its proxy.</summary>
 public sealed class LocalServer : IDisposable
 {

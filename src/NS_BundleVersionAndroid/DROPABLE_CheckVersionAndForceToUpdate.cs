@@ -158,6 +158,14 @@ public class DROPABLE_CheckVersionAndForceToUpdate : MonoBehaviour
 		
 		labelRect = new Rect(lableInOffset.x,lableInOffset.y, Screen.width-lableInOffset.x*2,Screen.height-lableInOffset.y*2 -downOffset - downLineButtonsHeight);
 		
+		// Both versions are parsed again on every OnGUI pass after the download succeeds, before
+		// the branches, so a bad shape is reported as a failure in the same pass.
+		if (LoadBundleVersionFromWWW.Instance.LoadedSucsessful())
+		{
+			GetSimplifiedVersionTry(CurrentBundleVersion.version, ref curentVersionFloat);
+			GetSimplifiedVersionTry(LoadBundleVersionFromWWW.Instance.BundleVersion, ref versionFromInternetFloat);
+		}
+
 		// A parse error or a download error both fall back to letting the player enter the game.
 		if (FatalErrorGot() || LoadBundleVersionFromWWW.Instance.ErrorGot())
 		{
@@ -167,10 +175,6 @@ public class DROPABLE_CheckVersionAndForceToUpdate : MonoBehaviour
 		}			
 		else if (LoadBundleVersionFromWWW.Instance.LoadedSucsessful())
 		{
-			// Both versions are parsed again on every OnGUI pass after the download succeeds.
-			GetSimplifiedVersionTry(CurrentBundleVersion.version, ref curentVersionFloat);
-			GetSimplifiedVersionTry(LoadBundleVersionFromWWW.Instance.BundleVersion, ref versionFromInternetFloat);
-			
 			// Equal or newer installed versions count as up to date, so a local build ahead of the
 			// published one still starts.
 			if (curentVersionFloat == versionFromInternetFloat || curentVersionFloat > versionFromInternetFloat)

@@ -42,7 +42,11 @@ namespace UnityEngine
         /// <summary>Removes every object and clears time, input, records, PlayerPrefs and settings.</summary>
         public static void Reset()
         {
-            foreach (GameObject g in Scene.objects.ToList()) g.destroyed = true;
+            foreach (GameObject g in Scene.objects.ToList())
+            {
+                g.destroyed = true;
+                foreach (Component c in g.components) c.destroyed = true;
+            }
             Scene.objects.Clear(); Scene.pendingDestroy.Clear(); Scene.coroutines.Clear(); Scene.invokes.Clear();
             Gui.Clear(); OpenedUrls.Clear(); LoadedLevels.Clear(); Log.Clear(); Requests.Clear();
             QuitCalled = false; FrameCount = 0; SceneBuilder = null; Paced = false;
