@@ -69,7 +69,7 @@ static class Program
             if (Host.Gui.Count > 0) { screen = Host.Gui.ToList(); screenFrame = f; screenLevel = level; }
         }
 
-        Console.WriteLine("GUI drawn in frame " + screenFrame + " (level " + screenLevel + "), the last frame that drew any:");
+        Console.WriteLine(screen.Count == 0 ? "No GUI was drawn." : "GUI drawn in frame " + screenFrame + " (level " + screenLevel + "), the last frame that drew any:");
         screen.ForEach(c => Console.WriteLine("  " + c));
         Print("Levels loaded", Host.LoadedLevels);
         Print("URLs opened", Host.OpenedUrls);

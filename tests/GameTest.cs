@@ -65,6 +65,13 @@ public static class HttpClientProxy
     }
 }
 
+/// <summary>Stands for a scene's script that calls a screen's GUI method from its own OnGUI.</summary>
+public class OnGuiProbe : MonoBehaviour
+{
+    public Action Gui;
+    void OnGUI() { Gui?.Invoke(); }
+}
+
 /// <summary>An HTTP server on 127.0.0.1 that answers the game's requests, used as its proxy.</summary>
 public sealed class LocalServer : IDisposable
 {

@@ -147,14 +147,17 @@ namespace UnityEngine
         }
     }
 
+    [System.Runtime.CompilerServices.InlineArray(16)]
+    internal struct Floats16 { float element; }
+
     public struct Matrix4x4
     {
-        float[] m;
+        Floats16 m;
         public static Matrix4x4 zero { get { return new Matrix4x4(); } }
         public float this[int row, int column]
         {
-            get { return m == null ? 0 : m[row * 4 + column]; }
-            set { if (m == null) m = new float[16]; m[row * 4 + column] = value; }
+            get { return m[row * 4 + column]; }
+            set { m[row * 4 + column] = value; }
         }
     }
 

@@ -225,7 +225,23 @@ namespace UnityEngine
     }
 
     public class Material : Object { public Color color = Color.white; }
-    public class Renderer : Component { public bool enabled = true; public Material material = new Material(); }
+    public class Renderer : Component
+    {
+        public bool enabled = true;
+        Material shared = new Material();
+        int owner;
+        /// <summary>The renderer's own material: the first read on a copied renderer copies the shared one, as in Unity.</summary>
+        public Material material
+        {
+            get
+            {
+                int me = System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
+                if (owner != me) { shared = new Material { color = shared.color }; owner = me; }
+                return shared;
+            }
+            set { shared = value; owner = System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
+        }
+    }
     public class TextMesh : Component { public string text = string.Empty; }
 
     public class Camera : Behaviour
@@ -412,6 +428,13 @@ namespace UnityEngine
                 {
                     object v = f.GetValue(from);
                     if (v is Object uo && map.TryGetValue(uo, out Object mapped)) v = mapped;
+                    else if (v is Array a && typeof(Object).IsAssignableFrom(a.GetType().GetElementType()))
+                    {
+                        Array copy = (Array)a.Clone();
+                        for (int i = 0; i < copy.Length; i++)
+                            if (copy.GetValue(i) is Object e && map.TryGetValue(e, out Object m)) copy.SetValue(m, i);
+                        v = copy;
+                    }
                     f.SetValue(pair.Value, v);
                 }
             }
