@@ -15,7 +15,23 @@ using Xunit;
 
 public abstract class GameTest : IDisposable
 {
-    protected GameTest() { Host.Reset(); }
+    protected GameTest()
+    {
+        Host.Reset();
+        // The games list is kept in statics for the life of the app; each test is a new start.
+        System.Type list = typeof(NS_ListOfMyGoogleGames_6.ListOfMyGoogleGames_LoadFromWWW);
+        System.Reflection.BindingFlags statics = System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic;
+        ((System.Collections.IList)list.GetField("applicationsList", statics).GetValue(null)).Clear();
+        list.GetField("isApplicationsListLoaded", statics).SetValue(null, false);
+        list.GetField("onlyOneAppAdvertationIndex", statics).SetValue(null, -1);
+        NS_VelvavelGUI_1.PressEffect.PressEffectList.Clear();
+    }
+
+    /// <summary>The first bytes of a PNG file of that size (all that the game reads of a picture).</summary>
+    protected static string Png(int width, int height)
+    {
+        return "\u0089PNG\r\n\u001a\n\0\0\0\rIHDR" + new string(new[] { (char)0, (char)0, (char)(width >> 8), (char)(width & 255), (char)0, (char)0, (char)(height >> 8), (char)(height & 255) }) + "\b\u0006\0\0\0";
+    }
 
     public virtual void Dispose() { HttpClient.DefaultProxy = new WebProxy(); }
 
@@ -119,7 +135,7 @@ public sealed class LocalServer : IDisposable
             lock (Received) Received.Add(request[0] + " " + request[1] + (length > 0 ? " " + bodyText : string.Empty));
             (int status, string text, int delay) = answer(request[0], request[1], bodyText);
             if (delay > 0) Thread.Sleep(delay);
-            byte[] bytes = Encoding.UTF8.GetBytes(text);
+            byte[] bytes = text.Length > 0 && text[0] == '\u0089' ? Encoding.Latin1.GetBytes(text) : Encoding.UTF8.GetBytes(text);
             byte[] header = Encoding.ASCII.GetBytes("HTTP/1.1 " + status + " X\r\nContent-Length: " + bytes.Length + "\r\nConnection: close\r\n\r\n");
             try { stream.Write(header); stream.Write(bytes); } catch (System.IO.IOException) { }
         }

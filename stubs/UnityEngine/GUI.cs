@@ -109,6 +109,7 @@ namespace UnityEngine
         public string Text;
         public int FontSize;
         public string Name;
+        public Texture Image;
         public override string ToString()
         {
             return Kind + " [" + (int)Rect.x + "," + (int)Rect.y + " " + (int)Rect.width + "x" + (int)Rect.height + "] \"" + Text + "\"";
@@ -189,7 +190,12 @@ namespace UnityEngine
 
         public static bool Button(Rect position, string text) { return ButtonWork(position, text, skin.button); }
         public static bool Button(Rect position, string text, GUIStyle style) { return ButtonWork(position, text, style); }
-        public static bool Button(Rect position, GUIContent content, GUIStyle style) { return ButtonWork(position, content.text, style); }
+        public static bool Button(Rect position, GUIContent content, GUIStyle style)
+        {
+            bool pressed = ButtonWork(position, content.text, style);
+            Host.Gui[Host.Gui.Count - 1].Image = content.image;
+            return pressed;
+        }
 
         public static void Label(Rect position, string text) { Record("Label", position, text, skin.label); }
         public static void Label(Rect position, string text, GUIStyle style) { Record("Label", position, text, style); }
@@ -197,7 +203,7 @@ namespace UnityEngine
         public static void Box(Rect position, string text, GUIStyle style) { Record("Box", position, text, style); }
         public static void DrawTexture(Rect position, Texture image)
         {
-            Record("Texture", position, image == null ? string.Empty : image.name, null);
+            Record("Texture", position, image == null ? string.Empty : image.name, null).Image = image;
         }
 
         static string TextWork(string kind, Rect r, string text, GUIStyle style, bool multiline)

@@ -151,8 +151,8 @@ namespace UnityEngine
             return Gui.FirstOrDefault(c => c.Text.Contains(text) && (kind == null || c.Kind == kind));
         }
 
-        /// <summary>Clicks the centre of a control of the last GUI pass.</summary>
-        public static void Press(GuiControl c) { Click(c.Rect.x + c.Rect.width / 2, c.Rect.y + c.Rect.height / 2); }
+        /// <summary>Clicks the centre of a control of the last GUI pass, then runs a frame that draws the result.</summary>
+        public static void Press(GuiControl c) { Click(c.Rect.x + c.Rect.width / 2, c.Rect.y + c.Rect.height / 2); Frame(); }
 
         /// <summary>Application events sent to every script, as when the player leaves or pauses the game.</summary>
         public static void Broadcast(string message, object value = null)
