@@ -111,8 +111,10 @@ namespace UnityEngine
             Input.inputString = typed; typed = string.Empty;
             GUI.wheel = wheel; wheel = 0;
 
-            foreach (MonoBehaviour b in Scene.Behaviours())
-                if (!b.started && !b.destroyed) { b.started = true; Scene.Call(b, "Start"); }
+            // Scripts added by a Start start in the same frame, before any Update.
+            for (List<MonoBehaviour> fresh; (fresh = Scene.Behaviours().Where(b => !b.started).ToList()).Count > 0;)
+                foreach (MonoBehaviour b in fresh)
+                    if (!b.started && !b.destroyed) { b.started = true; Scene.Call(b, "Start"); }
             foreach (MonoBehaviour b in Scene.Behaviours()) if (b.started) Scene.Call(b, "FixedUpdate");
             foreach (MonoBehaviour b in Scene.Behaviours()) if (b.started) Scene.Call(b, "Update");
             EveryFrame?.Invoke();
