@@ -11,7 +11,7 @@ public class GamesPanelTests : GameTest
     static LocalServer GamesServer(string list, int listStatus = 200)
     {
         return new LocalServer((method, url, body) =>
-            url == ListUrl ? (listStatus, list, 0)
+            url == ListUrl ? (listStatus, list, 300)
             : url.EndsWith("w.png") ? (200, Png(40, 20), 100)
             : (200, Png(30, 30), 0));
     }
