@@ -96,7 +96,8 @@ namespace UnityEngine
             {
                 if (condition()) return true;
                 Frame();
-                if (!Paced && Scene.coroutines.Any(c => c.routine.Current is WWW w && !w.isDone)) Thread.Sleep(2);
+                // While a request is out, game time goes no faster than the wall clock.
+                if (!Paced && Scene.coroutines.Any(c => c.routine.Current is WWW w && !w.isDone)) Thread.Sleep((int)(Time.deltaTime * 1000));
             }
             return condition();
         }
