@@ -139,6 +139,7 @@ namespace UnityEngine
             lastId = 0;
             frames.Clear();
             GUILayout.areas.Clear();
+            namedIds.Clear();
             frames.Push(new Frame { origin = Vector2.zero, clip = new Rect(0, 0, Screen.width, Screen.height) });
             mouse = new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y);
             mouseDown = Input.GetMouseButtonDown(0);
@@ -170,11 +171,14 @@ namespace UnityEngine
             return c;
         }
 
+        static readonly Dictionary<string, int> namedIds = new Dictionary<string, int>();
+
         static int NextId(out string controlName)
         {
             controlName = nextName;
             nextName = null;
             int id = ++lastId;
+            if (controlName != null) namedIds[controlName] = id;
             if (controlName != null && controlName == focusName) keyboardControl = id;
             return id;
         }
@@ -243,7 +247,12 @@ namespace UnityEngine
         }
 
         public static void SetNextControlName(string name) { nextName = name; }
-        public static void FocusControl(string name) { focusName = name; }
+        /// <summary>Focuses the named control, at once when it was drawn already in this pass.</summary>
+        public static void FocusControl(string name)
+        {
+            if (namedIds.TryGetValue(name, out int id)) keyboardControl = id;
+            else focusName = name;
+        }
 
         /// <summary>Controls inside are offset by the scroll position and clipped to the view; the wheel scrolls it.</summary>
         public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect)
