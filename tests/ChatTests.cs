@@ -141,7 +141,7 @@ public class ChatTests : GameTest
             SendEmail.Instance.Send("Subj", "Text", "a@mail.example");
             SendToWeb.Instance.SendChatStringToMail("report", "http://web.example/ok.php");
             SendToWeb.Instance.SendChatStringToMail("report", "http://web.example/bad.php");
-            Assert.True(Host.RunUntil(() => Host.Log.Count > 0 && server.Received.Count == 3));
+            Assert.True(Host.RunUntil(() => Host.Log.Count > 0 && server.Received.Count == 3), string.Join("\n", Host.Log) + "\n" + string.Join("\n", server.Received));
             Host.Frames(2);
 
             Assert.Contains("POST http://mail.example/Unity/send_email.php subject=Subj&message=Text&email=a%40mail.example", server.Received);

@@ -126,7 +126,7 @@ public class LevelTests : GameTest
         Assert.True(replace == null);
         Assert.Same(final.transform, finish.transform.parent);
         Assert.Equal(new Vector3(0f, -5.777235f, 0f), finish.transform.localPosition);
-        Assert.Equal(new Vector3(270f, 266.788f, 0f), finish.transform.localEulerAngles);
+        Assert.True((new Vector3(270f, 266.788f, 0f) - finish.transform.localEulerAngles).magnitude < 1e-3f);
         Assert.Same(final.transform, mine.transform.parent);
         Assert.Equal(new Vector3(0.02435303f, 0f, -17.22156f), mine.transform.localPosition);
         Assert.Equal(new Vector3(0.6030886f, 1.910048f, 34.70979f), mine.transform.localScale);

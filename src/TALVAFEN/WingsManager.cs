@@ -23,8 +23,8 @@ namespace TALVAFEN
         Rigidbody rigidbodyMy;
 
         /// <summary>
-        /// Starting values. LoadPlayerPrefs replaces speed, maximum reserve and lift with the saved
-        /// ones.
+        /// Starting values. LoadPlayerPrefs replaces size, speed, maximum reserve and lift with the
+        /// saved ones.
         /// </summary>
         float wingSize = 0.05f;
         float forceUp = 100f;
@@ -211,6 +211,7 @@ namespace TALVAFEN
 
         void LoadPlayerPrefs()
         {
+            wingSize = PlayerPrefs.GetFloat(PLAYER_PREF_WingSize, wingSize);
             // Keeps the size from being too small to see or zero.
             if (wingSize <= 0.01f) { wingSize = 0.05f; }
             wingSpeed = PlayerPrefs.GetFloat(PLAYER_PREF_Speed, wingSpeed);

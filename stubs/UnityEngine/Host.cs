@@ -59,6 +59,7 @@ namespace UnityEngine
             Application.loadedLevelName = "main"; Application.levelToLoad = null;
             Screen.width = 1280; Screen.height = 720; Screen.dpi = 0; Screen.orientation = ScreenOrientation.LandscapeLeft;
             GUI.Reset();
+            WWW.CancelAll();
             Resetting?.Invoke();
         }
 

@@ -112,21 +112,21 @@ namespace UnityEngine
         {
             get
             {
-                float m12 = 2 * (y * z - w * x);
-                float ex, ey, ez;
-                if (Math.Abs(m12) < 0.99999f)
+                double qx = x, qy = y, qz = z, qw = w, ex, ey, ez;
+                double m12 = 2 * (qy * qz - qw * qx);
+                if (Math.Abs(m12) < 0.99999)
                 {
-                    ex = (float)Math.Asin(-m12);
-                    ey = (float)Math.Atan2(2 * (x * z + w * y), 1 - 2 * (x * x + y * y));
-                    ez = (float)Math.Atan2(2 * (x * y + w * z), 1 - 2 * (x * x + z * z));
+                    ex = Math.Asin(-m12);
+                    ey = Math.Atan2(2 * (qx * qz + qw * qy), 1 - 2 * (qx * qx + qy * qy));
+                    ez = Math.Atan2(2 * (qx * qy + qw * qz), 1 - 2 * (qx * qx + qz * qz));
                 }
                 else
                 {
-                    ex = (float)(m12 < 0 ? Math.PI / 2 : -Math.PI / 2);
-                    ey = (float)Math.Atan2(-2 * (x * z - w * y), 1 - 2 * (y * y + z * z));
+                    ex = m12 < 0 ? Math.PI / 2 : -Math.PI / 2;
+                    ey = Math.Atan2(-2 * (qx * qz - qw * qy), 1 - 2 * (qy * qy + qz * qz));
                     ez = 0;
                 }
-                return new Vector3(Mathf.Repeat360(ex * Mathf.Rad2Deg), Mathf.Repeat360(ey * Mathf.Rad2Deg), Mathf.Repeat360(ez * Mathf.Rad2Deg));
+                return new Vector3(Mathf.Repeat360((float)(ex * 180 / Math.PI)), Mathf.Repeat360((float)(ey * 180 / Math.PI)), Mathf.Repeat360((float)(ez * 180 / Math.PI)));
             }
         }
 
@@ -204,7 +204,7 @@ namespace UnityEngine
         public static float Clamp(float v, float min, float max) { return v < min ? min : v > max ? max : v; }
         public static float Clamp01(float v) { return Clamp(v, 0, 1); }
         public static float Max(float a, float b) { return Math.Max(a, b); }
-        internal static float Repeat360(float d) { d %= 360f; if (d < 0) d += 360f; return d >= 360f ? 0 : d; }
+        internal static float Repeat360(float d) { d %= 360f; if (d < 0) d += 360f; return d >= 360f || d == 0 ? 0 : d; }
     }
 
     public static class Random

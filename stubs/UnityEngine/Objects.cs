@@ -69,7 +69,7 @@ namespace UnityEngine
         public void SetActive(bool value)
         {
             activeSelf = value;
-            if (value && activeInHierarchy) Scene.AwakeAll(this);
+            if (value && activeInHierarchy && !IsAsset) Scene.AwakeAll(this);
         }
 
         public T AddComponent<T>() where T : Component
@@ -77,7 +77,7 @@ namespace UnityEngine
             T c = (T)Activator.CreateInstance(typeof(T), true);
             c.gameObject = this;
             components.Add(c);
-            if (activeInHierarchy && c is MonoBehaviour mb) Scene.Awake(mb);
+            if (activeInHierarchy && !IsAsset && c is MonoBehaviour mb) Scene.Awake(mb);
             return c;
         }
 

@@ -156,18 +156,22 @@ namespace UnityEngine
 
         public WWW(string url) : this(url, null) { }
 
+        /// <summary>Requests not yet answered; the host's Reset cancels them.</summary>
+        internal static readonly List<WWW> pending = new List<WWW>();
+
         public WWW(string url, WWWForm form)
         {
             this.url = url;
             Host.Requests.Add(form == null ? "GET " + url : "POST " + url + " " + form.Encoded());
-            task = Send(url, form);
+            lock (pending) pending.Add(this);
+            task = Send(url, form, HttpClient.DefaultProxy);
         }
 
-        async Task<byte[]> Send(string address, WWWForm form)
+        async Task<byte[]> Send(string address, WWWForm form, System.Net.IWebProxy proxy)
         {
             try
             {
-                using (HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) })
+                using (HttpClient client = new HttpClient(new HttpClientHandler { Proxy = proxy }) { Timeout = TimeSpan.FromSeconds(30) })
                 {
                     HttpResponseMessage r = form == null ? await client.GetAsync(address, cancel.Token) : await client.PostAsync(address, form.Content(), cancel.Token);
                     byte[] body = await r.Content.ReadAsByteArrayAsync();
@@ -180,6 +184,15 @@ namespace UnityEngine
                 failure = e.Message;
                 return new byte[0];
             }
+            finally
+            {
+                lock (pending) pending.Remove(this);
+            }
+        }
+
+        internal static void CancelAll()
+        {
+            lock (pending) foreach (WWW w in pending) w.cancel.Cancel();
         }
 
         public bool isDone { get { return task.IsCompleted; } }
