@@ -25,6 +25,8 @@ public abstract class GameTest : IDisposable
         list.GetField("isApplicationsListLoaded", statics).SetValue(null, false);
         list.GetField("onlyOneAppAdvertationIndex", statics).SetValue(null, -1);
         NS_VelvavelGUI_1.PressEffect.PressEffectList.Clear();
+        typeof(NS_AdMobVelvavel.AdMobInterstitional).GetField("instance", statics).SetValue(null, null);
+        NS_AdMobVelvavel.AdMobInterstitional.FailedToLoad = false;
     }
 
     /// <summary>The first bytes of a PNG file of that size (all that the game reads of a picture).</summary>
