@@ -96,6 +96,8 @@ public class GamesPanelTests : GameTest
 
             Host.Press(Host.Find("RedCross", "Texture"));
             Assert.False(ListOfMyGoogleGames_Manager_2.GetInstance().IsButtonsPanelOpened());
+            Host.Tap(KeyCode.Escape);
+            Assert.True(Host.QuitCalled);
         }
     }
 

@@ -331,6 +331,20 @@ public class WingsTests : GameTest
     }
 
     [Fact]
+    public void WingsStopGrowingAtFullSizeAndTheOtherStatsStopWithThem()
+    {
+        PlayerPrefs.SetFloat("TALVAFEN_WindsManager_startScale", 0.9995f);
+        GameObject avatar = EnterWingsLevel();
+        Wings(avatar).IncreaseSizeAndAllOther();
+        Wings(avatar).IncreaseSizeAndAllOther();
+        Host.Frame();
+        Assert.StartsWith("WS:1\n", Host.Gui.First(c => c.Text.StartsWith("WS")).Text);
+        Assert.False(PlayerPrefs.HasKey("TALVAFEN_WindsManager_Speed"));
+        Assert.False(PlayerPrefs.HasKey("TALVAFEN_WindsManager_MaxReservForce"));
+        Assert.StartsWith("WS:1\nWE:100", Host.Gui.First(c => c.Text.StartsWith("WS")).Text);
+    }
+
+    [Fact]
     public void FlightDrainsEnergyFasterOverTimeThenStopsAndRefillsAtAFiftiethASecond()
     {
         GameObject avatar = EnterWingsLevel();
