@@ -174,7 +174,7 @@ public class LevelTests : GameTest
     {
         GameObject wall = new GameObject("wall");
         wall.transform.position = new Vector3(0, 0, z + 0.5f);
-        wall.AddComponent<BoxCollider>().isTrigger = trigger;
+        wall.AddComponent<Collider>().isTrigger = trigger;
     }
 
     [Fact]

@@ -22,7 +22,7 @@ public class MapTests : GameTest
         box.transform.parent = go.transform;
         ClickOnMapItem item = go.AddComponent<ClickOnMapItem>();
         Set(item, "blackBox", box);
-        Set(item, "colliderMy", go.AddComponent<BoxCollider>());
+        Set(item, "colliderMy", go.AddComponent<Collider>());
         Set(item, "forceActivale", forced);
         Set(item, "levelToLoadName", "lab_" + name);
         go.SetActive(true);

@@ -38,7 +38,7 @@ public class NamesTests : GameTest
         Host.Press(Host.Find("PLAY", "Button"));
 
         Assert.Equal("Zed", GlobalLevelVars.Name);
-        Assert.Equal("Zed", PlayerPrefs.GetString("playerName"));
+        Assert.Equal("Zed", PlayerPrefs.GetString("playerName", string.Empty));
         Assert.Equal(new[] { false, true, false }, results);
     }
 
@@ -95,7 +95,7 @@ public class NamesTests : GameTest
         Host.Press(Entry("7"));
         Assert.NotNull(Entry("Abel 7"));
         Assert.Equal("Abel 7", GlobalLevelVars.Name);
-        Assert.Equal("Abel 7", PlayerPrefs.GetString("playerName"));
+        Assert.Equal("Abel 7", PlayerPrefs.GetString("playerName", string.Empty));
 
         Host.Press(Entry("Abel 7"));
         Host.Press(Entry("Abner\n Father of Light"));
@@ -131,7 +131,7 @@ public class NamesTests : GameTest
     {
         Assert.Equal(string.Empty, GlobalLevelVars.LoadPlayerName());
         GlobalLevelVars.Name = "Aaron 7!";
-        Assert.Equal("Aaron 7!", PlayerPrefs.GetString("playerName"));
+        Assert.Equal("Aaron 7!", PlayerPrefs.GetString("playerName", string.Empty));
         Assert.Equal("Aaron7", GlobalLevelVars.LoadPlayerName());
         Assert.Equal("Aaron7", GlobalLevelVars.Name);
     }

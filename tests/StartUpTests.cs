@@ -138,9 +138,9 @@ public class StartUpTests : GameTest
 
         Host.Frame();
 
-        Assert.Equal(deleted ? string.Empty : "Alex", PlayerPrefs.GetString("playerName"));
+        Assert.Equal(deleted ? string.Empty : "Alex", PlayerPrefs.GetString("playerName", string.Empty));
         Assert.Equal(1, PlayerPrefs.GetInt("other"));
-        Assert.Equal("1.9", PlayerPrefs.GetString(key));
+        Assert.Equal("1.9", PlayerPrefs.GetString(key, string.Empty));
         Assert.True(script == null);
     }
 
@@ -157,8 +157,8 @@ public class StartUpTests : GameTest
 
         Host.Frame();
 
-        Assert.Equal(deleted ? string.Empty : "Alex", PlayerPrefs.GetString("playerName"));
-        Assert.Equal("1.9", PlayerPrefs.GetString(key));
+        Assert.Equal(deleted ? string.Empty : "Alex", PlayerPrefs.GetString("playerName", string.Empty));
+        Assert.Equal("1.9", PlayerPrefs.GetString(key, string.Empty));
         Assert.True(script == null);
     }
 
@@ -170,11 +170,11 @@ public class StartUpTests : GameTest
         PlayerPrefs.SetString("playerName", "Alex");
         Create<HiddenPlayerPrefsClear>(("show", show));
         Host.Click(100, 50);
-        Assert.True(PlayerPrefs.HasKey("playerName"));
+        Assert.Equal("Alex", PlayerPrefs.GetString("playerName", string.Empty));
 
         Host.Click(15, 50);
 
-        Assert.False(PlayerPrefs.HasKey("playerName"));
+        Assert.Equal(string.Empty, PlayerPrefs.GetString("playerName", string.Empty));
     }
 
     [Fact]

@@ -16,7 +16,7 @@ public class StoryTests : GameTest
     static GameObject Player()
     {
         GameObject player = new GameObject("Player") { tag = "Player" };
-        player.AddComponent<BoxCollider>();
+        player.AddComponent<Collider>();
         return player;
     }
 
@@ -82,7 +82,7 @@ public class StoryTests : GameTest
         Assert.NotNull(Host.Find(chapters[0], "Label"));
 
         first.SendMessage("OnTriggerExit", player);
-        second.SendMessage("OnTriggerEnter", new GameObject("rock").AddComponent<BoxCollider>());
+        second.SendMessage("OnTriggerEnter", new GameObject("rock").AddComponent<Collider>());
         Assert.Equal(0, Story.nextSroryIndex);
         second.SendMessage("OnTriggerEnter", player);
         Host.Frame();
@@ -195,7 +195,7 @@ public class StoryTests : GameTest
         first.SendMessage("OnTriggerEnter", player.GetComponent<Collider>());
         Assert.True(second.transform.parent.gameObject.active);
 
-        first.transform.parent.SendMessage("OnCollisionExit", new Collision(new GameObject("rock").AddComponent<BoxCollider>()));
+        first.transform.parent.SendMessage("OnCollisionExit", new Collision(new GameObject("rock").AddComponent<Collider>()));
         Assert.True(first.transform.parent.gameObject.active);
         first.transform.parent.SendMessage("OnCollisionExit", new Collision(player.GetComponent<Collider>()));
         Assert.False(first.transform.parent.gameObject.active);

@@ -233,7 +233,7 @@ public class WingsTests : GameTest
 
         GameObject terrain = new GameObject("Terrain");
         terrain.transform.position = avatar.transform.position + new Vector3(0, 0, 0.9f);
-        terrain.AddComponent<BoxCollider>();
+        terrain.AddComponent<Collider>();
         z = avatar.transform.position.z;
         Hold(Button("FF"), 5);
         Host.MouseUp(0, 0);
@@ -309,10 +309,10 @@ public class WingsTests : GameTest
 
         GameObject orb = new GameObject("orb");
         orb.AddComponent<Renderer>();
-        orb.AddComponent<BoxCollider>();
+        orb.AddComponent<Collider>();
         orb.AddComponent<EnergyBall>();
         Host.Frame();
-        orb.SendMessage("OnTriggerEnter", avatar.GetComponent<Collider>() ?? avatar.AddComponent<BoxCollider>());
+        orb.SendMessage("OnTriggerEnter", avatar.GetComponent<Collider>() ?? avatar.AddComponent<Collider>());
         Assert.False(orb.GetComponent<Renderer>().enabled);
         Assert.Equal(0.051f, PlayerPrefs.GetFloat("TALVAFEN_WindsManager_startScale"), 4);
         Assert.Equal(400f - 0.36f, PlayerPrefs.GetFloat("TALVAFEN_WindsManager_Speed"), 3);
@@ -339,8 +339,8 @@ public class WingsTests : GameTest
         Wings(avatar).IncreaseSizeAndAllOther();
         Host.Frame();
         Assert.StartsWith("WS:1\n", Host.Gui.First(c => c.Text.StartsWith("WS")).Text);
-        Assert.False(PlayerPrefs.HasKey("TALVAFEN_WindsManager_Speed"));
-        Assert.False(PlayerPrefs.HasKey("TALVAFEN_WindsManager_MaxReservForce"));
+        Assert.Equal(-1f, PlayerPrefs.GetFloat("TALVAFEN_WindsManager_Speed", -1f));
+        Assert.Equal(-1f, PlayerPrefs.GetFloat("TALVAFEN_WindsManager_MaxReservForce", -1f));
         Assert.StartsWith("WS:1\nWE:100", Host.Gui.First(c => c.Text.StartsWith("WS")).Text);
     }
 
@@ -380,7 +380,7 @@ public class WingsTests : GameTest
         GameObject avatar = EnterWingsLevel();
         GameObject orb = new GameObject("bonus");
         orb.AddComponent<Renderer>();
-        orb.AddComponent<BoxCollider>();
+        orb.AddComponent<Collider>();
         orb.AddComponent<EnergyBallAdd>();
         Host.Frames(800);
         Assert.False(orb.GetComponent<Renderer>().enabled);
@@ -389,7 +389,7 @@ public class WingsTests : GameTest
         Host.Frame();
         Assert.True(orb.GetComponent<Renderer>().enabled);
         GoogleMobileAds.Api.InterstitialAd ad = NS_AdMobVelvavel.AdMobInterstitional.Instance.Interstitial;
-        orb.SendMessage("OnTriggerEnter", avatar.AddComponent<BoxCollider>());
+        orb.SendMessage("OnTriggerEnter", avatar.AddComponent<Collider>());
         Assert.True(ad.Shown);
         Assert.Equal(0.052f, PlayerPrefs.GetFloat("TALVAFEN_WindsManager_startScale"), 4);
         Assert.False(NS_AdMobVelvavel.AdMobInterstitional.Instance.IsLoaded);

@@ -129,7 +129,6 @@ namespace UnityEngine
         internal static string nextName, focusName;
         internal static Vector2 mouse;
         internal static bool mouseDown, mouseUp, mouseHeld;
-        internal static float wheel;
         struct Frame { public Vector2 origin; public Rect clip; }
         static readonly Stack<Frame> frames = new Stack<Frame>();
 
@@ -158,7 +157,7 @@ namespace UnityEngine
         internal static void Reset()
         {
             defaultSkin = new GUISkin(); current = null; hotControl = keyboardControl = lastId = 0;
-            nextName = focusName = null; wheel = 0; frames.Clear();
+            nextName = focusName = null; frames.Clear();
         }
 
         static Rect ToScreen(Rect r) { Vector2 o = frames.Peek().origin; return new Rect(r.x + o.x, r.y + o.y, r.width, r.height); }
@@ -254,11 +253,10 @@ namespace UnityEngine
             else focusName = name;
         }
 
-        /// <summary>Controls inside are offset by the scroll position and clipped to the view; the wheel scrolls it.</summary>
+        /// <summary>Controls inside are offset by the scroll position and clipped to the view.</summary>
         public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect)
         {
             Rect screen = ToScreen(position);
-            if (wheel != 0 && MouseIn(screen)) scrollPosition.y += wheel;
             scrollPosition.x = Mathf.Clamp(scrollPosition.x, 0, Math.Max(0, viewRect.width - position.width));
             scrollPosition.y = Mathf.Clamp(scrollPosition.y, 0, Math.Max(0, viewRect.height - position.height));
             Rect clip = Intersect(frames.Peek().clip, screen);

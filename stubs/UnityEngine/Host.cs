@@ -36,7 +36,6 @@ namespace UnityEngine
         static Touch[] touches = new Touch[0];
         static Vector2 mouseGui;
         static string typed = string.Empty;
-        static float wheel;
         static readonly Stopwatch clock = new Stopwatch();
 
         /// <summary>Removes every object and clears time, input, records, PlayerPrefs and settings.</summary>
@@ -51,7 +50,7 @@ namespace UnityEngine
             Gui.Clear(); OpenedUrls.Clear(); LoadedLevels.Clear(); Log.Clear(); Requests.Clear();
             QuitCalled = false; FrameCount = 0; SceneBuilder = null; Paced = false;
             Time.time = 0; clock.Restart();
-            keys.Clear(); Array.Clear(mouse, 0, 3); axes.Clear(); touches = new Touch[0]; typed = string.Empty; wheel = 0; mouseGui = Vector2.zero;
+            keys.Clear(); Array.Clear(mouse, 0, 3); axes.Clear(); touches = new Touch[0]; typed = string.Empty; mouseGui = Vector2.zero;
             Input.keys.Clear(); Input.keysBefore.Clear(); Input.axes.Clear(); Input.frameTouches = new Touch[0]; Input.inputString = string.Empty;
             Array.Clear(Input.mouse, 0, 3); Array.Clear(Input.mouseBefore, 0, 3); Input.gyro.enabled = false; Input.gyro.attitude = Quaternion.identity;
             PlayerPrefs.values.Clear();
@@ -72,7 +71,6 @@ namespace UnityEngine
         public static void Type(string text) { typed += text; }
         public static void SetAxis(string name, float value) { axes[name] = value; }
         public static void SetTouches(params Touch[] t) { touches = t; }
-        public static void ScrollWheel(float pixels) { wheel += pixels; }
         public static void SetGyro(Quaternion attitude) { Input.gyro.attitude = attitude; }
 
         /// <summary>A left click: pressed in one frame, released in the next.</summary>
@@ -111,7 +109,6 @@ namespace UnityEngine
             Input.frameTouches = touches;
             Input.mouse3 = new Vector3(mouseGui.x, Screen.height - mouseGui.y, 0);
             Input.inputString = typed; typed = string.Empty;
-            GUI.wheel = wheel; wheel = 0;
 
             // Scripts added by a Start start in the same frame, before any Update.
             for (List<MonoBehaviour> fresh; (fresh = Scene.Behaviours().Where(b => !b.started).ToList()).Count > 0;)

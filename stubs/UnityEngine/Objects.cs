@@ -213,7 +213,6 @@ namespace UnityEngine
     }
 
     public class Collider : Component { public bool enabled = true; public bool isTrigger; }
-    public class BoxCollider : Collider { }
 
     public class Rigidbody : Component
     {

@@ -31,7 +31,7 @@ namespace UnityEngine
     }
 
     public enum RuntimePlatform { WindowsEditor = 7, WindowsPlayer = 2, WindowsWebPlayer = 5, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
-    public enum SystemLanguage { English = 10, Russian = 30, German = 15, French = 14 }
+    public enum SystemLanguage { English = 10, Russian = 30 }
 
     public static class Application
     {
@@ -51,7 +51,6 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId;
         public Vector2 position;
         public Vector2 deltaPosition;
         public float deltaTime;
@@ -75,7 +74,6 @@ namespace UnityEngine
 
         public static Vector3 mousePosition { get { return mouse3; } }
         public static Touch[] touches { get { return frameTouches.ToArray(); } }
-        public static int touchCount { get { return frameTouches.Length; } }
         public static string inputString { get; internal set; } = string.Empty;
         public static Gyroscope gyro { get; } = new Gyroscope();
 
@@ -102,19 +100,15 @@ namespace UnityEngine
     {
         internal static readonly Dictionary<string, object> values = new Dictionary<string, object>();
         static T Get<T>(string key, T fallback) { return values.TryGetValue(key, out object v) && v is T t ? t : fallback; }
-        public static string GetString(string key) { return Get(key, string.Empty); }
         public static string GetString(string key, string defaultValue) { return Get(key, defaultValue); }
         public static void SetString(string key, string value) { values[key] = value; }
         public static int GetInt(string key) { return Get(key, 0); }
-        public static int GetInt(string key, int defaultValue) { return Get(key, defaultValue); }
         public static void SetInt(string key, int value) { values[key] = value; }
         public static float GetFloat(string key) { return Get(key, 0f); }
         public static float GetFloat(string key, float defaultValue) { return Get(key, defaultValue); }
         public static void SetFloat(string key, float value) { values[key] = value; }
-        public static bool HasKey(string key) { return values.ContainsKey(key); }
         public static void DeleteKey(string key) { values.Remove(key); }
         public static void DeleteAll() { values.Clear(); }
-        public static void Save() { }
     }
 
     /// <summary>Reads the game's Resources folder (copied next to the game's assembly).</summary>
