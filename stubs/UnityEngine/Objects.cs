@@ -228,17 +228,17 @@ namespace UnityEngine
     {
         public bool enabled = true;
         Material shared = new Material();
-        int owner;
+        int materialOwner;
         /// <summary>The renderer's own material: the first read on a copied renderer copies the shared one, as in Unity.</summary>
         public Material material
         {
             get
             {
                 int me = System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
-                if (owner != me) { shared = new Material { color = shared.color }; owner = me; }
+                if (materialOwner != me) { shared = new Material { color = shared.color }; materialOwner = me; }
                 return shared;
             }
-            set { shared = value; owner = System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
+            set { shared = value; materialOwner = System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
         }
     }
     public class TextMesh : Component { public string text = string.Empty; }
