@@ -97,19 +97,15 @@ static class Program
     {
         Type type = Game.GetTypes().FirstOrDefault(t => (t.FullName == className || t.Name == className) && typeof(MonoBehaviour).IsAssignableFrom(t));
         if (type == null) return null;
-        GameObject go = new GameObject(type.Name);
-        go.SetActive(false); // the fields are set before Awake, as a scene sets them
-        Component c = (Component)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(go, null);
-        foreach (string set in Fields.Where(s => s.StartsWith(type.Name + ".")))
+        return Host.Place(type, c =>
         {
-            string name = set.Substring(type.Name.Length + 1).Split('=')[0], value = set.Substring(set.IndexOf('=') + 1);
-            FieldInfo field = null;
-            for (Type t = type; field == null && t != null; t = t.BaseType)
-                field = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            if (field == null) { Console.Error.WriteLine("no field " + set); continue; }
-            field.SetValue(c, typeof(UnityEngine.Object).IsAssignableFrom(field.FieldType) ? Resources.Load(value) : Convert.ChangeType(value, field.FieldType));
-        }
-        go.SetActive(true);
-        return c;
+            foreach (string set in Fields.Where(s => s.StartsWith(type.Name + ".")))
+            {
+                string name = set.Substring(type.Name.Length + 1).Split('=')[0], value = set.Substring(set.IndexOf('=') + 1);
+                FieldInfo field = Host.SerializedField(type, name);
+                if (field == null) { Console.Error.WriteLine("no field " + set); continue; }
+                field.SetValue(c, typeof(UnityEngine.Object).IsAssignableFrom(field.FieldType) ? Resources.Load(value) : Convert.ChangeType(value, field.FieldType));
+            }
+        });
     }
 }

@@ -40,22 +40,13 @@ public abstract class GameTest : IDisposable
     /// <summary>A GameObject with the script, its private serialized fields set before Awake, as a scene does.</summary>
     protected static T Create<T>(params (string field, object value)[] fields) where T : MonoBehaviour
     {
-        GameObject go = new GameObject(typeof(T).Name);
-        go.SetActive(false);
-        T script = go.AddComponent<T>();
-        foreach ((string field, object value) in fields) Set(script, field, value);
-        go.SetActive(true);
-        return script;
+        return (T)Host.Place(typeof(T), script => { foreach ((string field, object value) in fields) Set(script, field, value); });
     }
 
     protected static void Set(object target, string field, object value)
     {
-        for (Type t = target.GetType(); t != null; t = t.BaseType)
-        {
-            var f = t.GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
-            if (f != null) { f.SetValue(target, value); return; }
-        }
-        throw new ArgumentException("no field " + field);
+        System.Reflection.FieldInfo f = Host.SerializedField(target.GetType(), field) ?? throw new ArgumentException("no field " + field);
+        f.SetValue(target, value);
     }
 
     /// <summary>Builds the "sceneLoader" level as the game holds it: one SceneLoader with its wait image.</summary>

@@ -19,7 +19,6 @@ namespace UnityEngine
         public static readonly List<string> Log = new List<string>();
         public static readonly List<string> Requests = new List<string>();
         public static bool QuitCalled;
-        public static int FrameCount { get; private set; }
 
         /// <summary>Builds the objects of a level that Application.LoadLevel loads (no scene files exist).</summary>
         public static Action<string> SceneBuilder;
@@ -48,7 +47,7 @@ namespace UnityEngine
             }
             Scene.objects.Clear(); Scene.pendingDestroy.Clear(); Scene.coroutines.Clear(); Scene.invokes.Clear();
             Gui.Clear(); OpenedUrls.Clear(); LoadedLevels.Clear(); Log.Clear(); Requests.Clear();
-            QuitCalled = false; FrameCount = 0; SceneBuilder = null; Paced = false;
+            QuitCalled = false; SceneBuilder = null; Paced = false;
             Time.time = 0; clock.Restart();
             keys.Clear(); Array.Clear(mouse, 0, 3); axes.Clear(); touches = new Touch[0]; typed = string.Empty; mouseGui = Vector2.zero;
             Input.keys.Clear(); Input.keysBefore.Clear(); Input.axes.Clear(); Input.frameTouches = new Touch[0]; Input.inputString = string.Empty;
@@ -81,9 +80,24 @@ namespace UnityEngine
         /// <summary>A prefab: kept out of the scene (not updated, not found, not unloaded), ready for Instantiate.</summary>
         public static GameObject Prefab(GameObject g) { g.isPrefab = true; return g; }
 
-        public static T Spawn<T>(string name = null) where T : Component
+        /// <summary>A GameObject holding the script, its fields set before Awake, as a scene sets them.</summary>
+        public static Component Place(Type script, Action<Component> setFields)
         {
-            return new GameObject(name ?? typeof(T).Name).AddComponent<T>();
+            GameObject go = new GameObject(script.Name);
+            go.SetActive(false);
+            Component c = (Component)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(script).Invoke(go, null);
+            setFields(c);
+            go.SetActive(true);
+            return c;
+        }
+
+        /// <summary>The field of that name on the script or a class it derives from; null when there is none.</summary>
+        public static System.Reflection.FieldInfo SerializedField(Type script, string name)
+        {
+            System.Reflection.FieldInfo field = null;
+            for (Type t = script; field == null && t != null; t = t.BaseType)
+                field = t.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+            return field;
         }
 
         public static void Frames(int count) { for (int i = 0; i < count; i++) Frame(); }
@@ -137,7 +151,6 @@ namespace UnityEngine
                 SceneBuilder?.Invoke(level);
             }
 
-            FrameCount++;
             Time.time += Time.deltaTime;
             if (Paced)
             {
