@@ -38,7 +38,7 @@ public class WingsTests : GameTest
     /// <summary>The avatar prefab at "PhotonForAndroid/photonPlayer", as the wings scenes hold it.</summary>
     static void RegisterAvatar()
     {
-        GameObject root = Host.Prefab(new GameObject("photonPlayer"));
+        GameObject root = Host.Prefab(new GameObject("photonPlayer") { tag = "otherPlayers" });
         Rigidbody body = root.AddComponent<Rigidbody>();
         body.useGravity = false;
         Child(root, "Camera").AddComponent<Camera>();
@@ -138,19 +138,41 @@ public class WingsTests : GameTest
         Assert.Equal(1, sent.Split("3%Zed: hi&").Length - 1);
 
         GameObject remote = PhotonNetwork.Instantiate(AvatarPath, Vector3.zero, Quaternion.identity, 0);
-        Create<OnGuiProbe>().Gui = () => { MyChat.Instance.OnGUIMy(); MyChatReplacement.Instance.OnGUIMy(); };
+        Create<OnGuiProbe>().Gui = () => MyChatReplacement.Instance.OnGUIMy();
         Host.Frames(2);
-        PhotonNetwork.Receive(remote.GetComponent<PhotonView>(), "0%3&2%1@2@3@0@90@0&3%Ann: yo&4%Ann@4&5%&");
+        PhotonNetwork.Receive(remote.GetComponent<PhotonView>(), "0%3&2%1@2@3@0@90@0&4%Ann@4&5%&");
         Host.Frame();
 
         Assert.Equal(new[] { "hello" }, Flags(Animation(remote)));
         Assert.Equal(new Vector3(1, 2, 3), remote.transform.position);
         Assert.Equal(90f, remote.transform.eulerAngles.y, 3);
-        Assert.NotNull(Host.Find("Ann: yo", "Box"));
         Assert.NotNull(Host.Find("Ann: Follow me!", "Box"));
         Assert.True(Wings(remote).SimulateWinding);
         PhotonNetwork.Receive(remote.GetComponent<PhotonView>(), "6%&");
         Assert.False(Wings(remote).SimulateWinding);
+    }
+
+    [Fact]
+    public void TheLevelsChatSendsATypedLineToTheOtherPlayersAndShowsTheirs()
+    {
+        HttpClientProxy.PointAtClosedPort();
+        GlobalLevelVars.Name = "Zed";
+        GameObject avatar = EnterWingsLevel();
+        GameObject remote = PhotonNetwork.Instantiate(AvatarPath, Vector3.zero, Quaternion.identity, 0);
+        Host.Press(Button("CH"));
+        Host.Click(10, 700);
+        Host.Type("hello all");
+        Host.Frame();
+        PhotonNetwork.Sent.Clear();
+        Host.Press(Button("SEND"));
+        Assert.Contains(Host.Gui, c => c.Kind == "Label" && c.Text == "Zed: hello all");
+        Host.Frame();
+        Assert.Contains("3%Zed: hello all&", string.Concat(PhotonNetwork.Sent.Where(s => s.Key == avatar.GetComponent<PhotonView>()).Select(s => (string)s.Value[0])));
+
+        Host.Press(Button("SEND"));
+        PhotonNetwork.Receive(remote.GetComponent<PhotonView>(), "3%Ann: yo&");
+        Host.Frame();
+        Assert.NotNull(Host.Find("Ann: yo", "Box"));
     }
 
     [Fact]

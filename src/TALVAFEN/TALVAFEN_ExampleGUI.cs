@@ -133,7 +133,7 @@ namespace TALVAFEN
             switch (enCurentGUI)
             {
                 // With realChat true, ENTER_NAME is passed over straight to the game buttons on
-                // the next GUI pass.
+                // the next GUI pass; otherwise the name screen is drawn until its PLAY is pressed.
                 case EnCurentGUI.ENTER_NAME:
                     if (realChat)
                     {
@@ -141,16 +141,22 @@ namespace TALVAFEN
                     }
                     else
                     {
+                        if (GUIEnterName3.Instance.OnGUIMy())
+                        {
+                            enCurentGUI = EnCurentGUI.GAME_GUI;
+                        }
                     }
                     break;
                 case EnCurentGUI.GAME_GUI:
                     if (realChat)
                     {
                         DrawMoveButtons();
+                        MyChat.Instance.OnGUIMy();
                     }
                     else
                     {
                         DrawMoveButtons();
+                        MyChatReplacement.Instance.OnGUIMy();
                     }
                     break;
                 case EnCurentGUI.MAIN_MENU:
