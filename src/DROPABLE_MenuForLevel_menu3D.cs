@@ -26,7 +26,9 @@ public class DROPABLE_MenuForLevel_menu3D : MonoBehaviour
 	void Update ()
 	{
 		
-
+		if(mainMenu.SafeEscPressd()){
+			enCurentGUI = EnCurentGUI.MAIN_MENU;
+		}
 	}
 
 	void OnGUI ()
@@ -36,7 +38,11 @@ public class DROPABLE_MenuForLevel_menu3D : MonoBehaviour
 		if(ListOfMyGoogleGames_Manager_2.GetInstance().IsButtonsPanelOpened()==false){
 			MySkin.Instance.Apply();
 			ScreenPersentage.AdaptFontSize();
-			CameraControll.getI().OnGUI_My();	
+			if(enCurentGUI == EnCurentGUI.MAIN_MENU){
+				mainMenu.OnGUI_My();
+			}else{
+				CameraControll.getI().OnGUI_My();
+			}
 		}
 		
 		ListOfMyGoogleGames_Manager_2.GetInstance().OnGUIMy();

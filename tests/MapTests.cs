@@ -172,17 +172,22 @@ public class MapTests : GameTest
     }
 
     [Fact]
-    public void TheMapMenuDrawsTheGamesPanelAndItsMenuGoesBackToThePreviousScene()
+    public void EscapeOpensTheMapMenuWhoseCloseReturnsToTheControlsAndBackGoesToThePreviousScene()
     {
         BuildSceneLoaderLevel();
-        DROPABLE_MenuForLevel_menu3D menu = Create<DROPABLE_MenuForLevel_menu3D>(("scenePreviousToLoad", "selectLanguarge"));
+        Create<DROPABLE_MenuForLevel_menu3D>(("scenePreviousToLoad", "selectLanguarge"));
         Create<CameraControll>();
         Host.Frames(2);
-        Assert.NotEmpty(Host.Gui);
+        Assert.Null(Host.Find("BACK", "Button"));
 
-        MainMenu mainMenu = (MainMenu)typeof(DROPABLE_MenuForLevel_menu3D).GetField("mainMenu", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(menu);
-        Create<OnGuiProbe>().Gui = mainMenu.OnGUI_My;
-        Host.Frame();
+        Host.Tap(KeyCode.Escape);
+        Assert.NotNull(Host.Find("BACK", "Button"));
+        Host.Press(Host.Find("CLOSE", "Button"));
+        Assert.Null(Host.Find("CLOSE", "Button"));
+        Assert.Contains(Host.Gui, c => c.Kind == "Texture");
+        Assert.Empty(Host.LoadedLevels);
+
+        Host.Tap(KeyCode.Escape);
         Host.Press(Host.Find("BACK", "Button"));
         Host.Frame();
         Assert.Equal(new[] { "sceneLoader", "selectLanguarge" }, Host.LoadedLevels);
