@@ -91,6 +91,33 @@ public class StoryTests : GameTest
     }
 
     [Fact]
+    public void WalkingThePathShowsTheChaptersInOrderAndACrateOnATriggerDoesNotEndIt()
+    {
+        GameObject floor = new GameObject("floor");
+        TrigerOpenNext trigger = Plane("plane_prefab", floor.transform, null);
+        Set(trigger, "prefab", trigger.transform.parent.gameObject);
+        Story cube = Cube(trigger);
+        Collider player = Player().GetComponent<Collider>(), crate = new GameObject("crate").AddComponent<Collider>();
+        Host.Frame();
+        List<string> chapters = Chapters(cube);
+        for (int chapter = 0; chapter < 4; chapter++)
+        {
+            cube.SendMessage("OnTriggerEnter", player);
+            Host.Frame();
+            Assert.Equal(chapter, Story.nextSroryIndex);
+            Assert.NotNull(Host.Find(chapters[chapter], "Label"));
+            cube.SendMessage("OnTriggerExit", player);
+            trigger.SendMessage("OnTriggerEnter", crate);
+            trigger.SendMessage("OnTriggerEnter", player);
+            Transform next = floor.transform.GetChild(floor.transform.childCount - 1);
+            Assert.NotSame(trigger.transform.parent, next);
+            trigger = next.Find("trigger").GetComponent<TrigerOpenNext>();
+            cube = next.Find("story cube").GetComponent<Story>();
+            Host.Frame();
+        }
+    }
+
+    [Fact]
     public void ACubeThatStartsAfterTheLastChapterResetsTheStoryAndRemovesItsPlane()
     {
         GameObject floor = new GameObject("floor");

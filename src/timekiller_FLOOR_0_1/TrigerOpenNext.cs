@@ -62,8 +62,8 @@ public class TrigerOpenNext : MonoBehaviour {
 	[SerializeField]
 	private GameObject prefab;
 	void OnTriggerEnter(Collider other){
-		// Set after the first accepted enter, even if the collider was not the player, so each
-		// plane spawns at most once.
+		// Set once the player has entered and the next plane is made, so each plane spawns at
+		// most once.
 		if(wasCreatedPrefab==false){
 			if(instantiateNewPlane==true){
 				if(other.gameObject.tag=="Player"){
@@ -83,8 +83,8 @@ public class TrigerOpenNext : MonoBehaviour {
 					newObj.transform.parent = this.transform.parent.parent;
 					timeBeforeDestroyActivated = Time.time;
 					destroy=true;
+					wasCreatedPrefab = true;
 				}
-				wasCreatedPrefab = true;
 			}
 		}
 	}

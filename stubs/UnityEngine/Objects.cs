@@ -414,7 +414,7 @@ namespace UnityEngine
             else o.destroyed = true;
         }
 
-        /// <summary>Clones a hierarchy: component fields are copied, and references into the original point into the clone.</summary>
+        /// <summary>Clones a hierarchy: the serialized fields are copied, and references into the original point into the clone.</summary>
         internal static GameObject Clone(GameObject source)
         {
             Dictionary<Object, Object> map = new Dictionary<Object, Object>();
@@ -423,7 +423,7 @@ namespace UnityEngine
             foreach (KeyValuePair<Object, Object> pair in map)
             {
                 if (!(pair.Key is Component from) || from is Transform) continue;
-                foreach (FieldInfo f in AllFields(from.GetType()))
+                foreach (FieldInfo f in SerializedFields(from.GetType()))
                 {
                     object v = f.GetValue(from);
                     if (v is Object uo && map.TryGetValue(uo, out Object mapped)) v = mapped;
@@ -462,11 +462,18 @@ namespace UnityEngine
             return g;
         }
 
-        static IEnumerable<FieldInfo> AllFields(Type t)
+        /// <summary>
+        /// What the engine serializes: all the state of its own components, and of a script the public
+        /// fields not marked [NonSerialized] and the fields marked [SerializeField]; other fields keep
+        /// the value the class gives them.
+        /// </summary>
+        static IEnumerable<FieldInfo> SerializedFields(Type t)
         {
             for (Type c = t; c != null && c != typeof(Component) && c != typeof(Object); c = c.BaseType)
                 foreach (FieldInfo f in c.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (f.Name != "awoken" && f.Name != "started") yield return f;
+                    if (f.Name != "awoken" && f.Name != "started"
+                        && (c.Assembly == typeof(Object).Assembly || (f.IsPublic && !f.IsNotSerialized) || f.IsDefined(typeof(SerializeField))))
+                        yield return f;
         }
     }
 }
