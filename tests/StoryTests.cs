@@ -118,6 +118,36 @@ public class StoryTests : GameTest
     }
 
     [Fact]
+    public void TheBarScrollsALongChapterByAPageAndByDragToItsLastLine()
+    {
+        Story cube = Cube(Plane("plane_prefab", new GameObject("floor").transform, Template()));
+        Host.Frame();
+        List<string> chapters = Chapters(cube);
+        int longest = chapters.IndexOf(chapters.OrderByDescending(c => c.Length).First());
+        Story.nextSroryIndex = longest - 1;
+        cube.SendMessage("OnTriggerEnter", Player().GetComponent<Collider>());
+        Host.Frames(2);
+        GuiControl bar = Host.Find("", "Scrollbar"), text = Host.Find(chapters[longest], "Label");
+        float textHeight = new GUIStyle { fontSize = text.FontSize, wordWrap = true }.CalcHeight(new GUIContent(chapters[longest]), text.Rect.width);
+        float top = text.Rect.y;
+        Assert.True(top + textHeight > bar.Rect.yMax);
+
+        GuiControl thumb = Host.Find("", "ScrollbarThumb");
+        Host.MouseDown(thumb.Rect.x + 5, thumb.Rect.y + 5);
+        Host.Frame();
+        Host.MouseMove(thumb.Rect.x + 5, bar.Rect.yMax);
+        Host.Frame();
+        Host.MouseUp(thumb.Rect.x + 5, bar.Rect.yMax);
+        Host.Frame();
+        Assert.Equal(bar.Rect.yMax, Host.Find("", "ScrollbarThumb").Rect.yMax, 1);
+        float end = Host.Find(chapters[longest], "Label").Rect.y;
+        Assert.True(end + textHeight <= bar.Rect.yMax);
+
+        Host.Click(bar.Rect.x + 5, bar.Rect.y + 2);
+        Assert.Equal(System.Math.Min(top, end + bar.Rect.height), Host.Find(chapters[longest], "Label").Rect.y, 1);
+    }
+
+    [Fact]
     public void ACubeThatStartsAfterTheLastChapterResetsTheStoryAndRemovesItsPlane()
     {
         GameObject floor = new GameObject("floor");

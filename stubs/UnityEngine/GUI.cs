@@ -253,12 +253,38 @@ namespace UnityEngine
             else focusName = name;
         }
 
-        /// <summary>Controls inside are offset by the scroll position and clipped to the view.</summary>
+        const float ScrollbarWidth = 15;
+        static float thumbGrab;
+
+        /// <summary>
+        /// Controls inside are offset by the scroll position and clipped to the view. Content taller
+        /// than the view gets a vertical scrollbar at the view's right edge: a press on its track above
+        /// or below the thumb moves the view by a page, and the thumb follows a drag.
+        /// </summary>
         public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect)
         {
             Rect screen = ToScreen(position);
+            int id = NextId(out _);
+            float range = viewRect.height - position.height;
             scrollPosition.x = Mathf.Clamp(scrollPosition.x, 0, Math.Max(0, viewRect.width - position.width));
-            scrollPosition.y = Mathf.Clamp(scrollPosition.y, 0, Math.Max(0, viewRect.height - position.height));
+            scrollPosition.y = Mathf.Clamp(scrollPosition.y, 0, Math.Max(0, range));
+            if (range > 0)
+            {
+                Rect track = Record("Scrollbar", new Rect(position.xMax - ScrollbarWidth, position.y, ScrollbarWidth, position.height), string.Empty, null).Rect;
+                float thumbHeight = track.height * position.height / viewRect.height;
+                float thumbY = track.y + (track.height - thumbHeight) * scrollPosition.y / range;
+                if (mouseDown && MouseIn(track))
+                {
+                    if (mouse.y < thumbY) scrollPosition.y -= position.height;
+                    else if (mouse.y > thumbY + thumbHeight) scrollPosition.y += position.height;
+                    else { hotControl = id; thumbGrab = mouse.y - thumbY; }
+                }
+                else if (hotControl == id && (mouseHeld || mouseUp))
+                    scrollPosition.y = (mouse.y - thumbGrab - track.y) / (track.height - thumbHeight) * range;
+                scrollPosition.y = Mathf.Clamp(scrollPosition.y, 0, range);
+                Host.Gui.Add(new GuiControl { Kind = "ScrollbarThumb", Rect = new Rect(track.x, track.y + (track.height - thumbHeight) * scrollPosition.y / range, track.width, thumbHeight), Text = string.Empty });
+                screen.width = Math.Max(0, screen.width - ScrollbarWidth);
+            }
             Rect clip = Intersect(frames.Peek().clip, screen);
             frames.Push(new Frame { origin = new Vector2(screen.x - scrollPosition.x + viewRect.x, screen.y - scrollPosition.y + viewRect.y), clip = clip });
             return scrollPosition;
