@@ -122,15 +122,13 @@ public class ChatTests : GameTest
         Assert.Equal(EN_MyChatReplacement_Frazes.GetFrazesArray().Length, RU_MyChatReplacement_Frazes.GetFrazesArray().Length);
     }
 
-    [Theory]
-    [InlineData("you are STUPID", "you are  ")]
-    [InlineData("stu pid", " ")]
-    [InlineData("c0ck!", " ")]
-    [InlineData("good day", "good day")]
-    [InlineData("Привет, мир", "привет мир")]
-    public void TheWordFilterRemovesListedWordsAndPutsTheSpacesBack(string typed, string shown)
+    [Fact]
+    public void TheWordFilterRemovesListedWordsAndPutsTheOtherWordsAndSpacesBack()
     {
-        Assert.Equal(shown, NS_MatFilter.MatFilter.ReplaceMatWordsTo_romashka(typed));
+        foreach ((string typed, string shown) in new[] {
+            ("my stupid cat sleeps", "my   cat sleeps"), ("Ugly weather today", "  weather today"), (" hello there", " hello there"),
+            ("a  b ", "a  b "), ("you are STUPID", "you are  "), ("stu pid", " "), ("c0ck!", " "), ("Привет, мир", "привет мир") })
+            Assert.Equal(shown, NS_MatFilter.MatFilter.ReplaceMatWordsTo_romashka(typed));
     }
 
     [Fact]

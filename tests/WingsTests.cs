@@ -161,13 +161,13 @@ public class WingsTests : GameTest
         GameObject remote = PhotonNetwork.Instantiate(AvatarPath, Vector3.zero, Quaternion.identity, 0);
         Host.Press(Button("CH"));
         Host.Click(10, 700);
-        Host.Type("hello all");
+        Host.Type("my stupid cat sleeps");
         Host.Frame();
         PhotonNetwork.Sent.Clear();
         Host.Press(Button("SEND"));
-        Assert.Contains(Host.Gui, c => c.Kind == "Label" && c.Text == "Zed: hello all");
+        Assert.Contains(Host.Gui, c => c.Kind == "Label" && c.Text == "Zed: my   cat sleeps");
         Host.Frame();
-        Assert.Contains("3%Zed: hello all&", string.Concat(PhotonNetwork.Sent.Where(s => s.Key == avatar.GetComponent<PhotonView>()).Select(s => (string)s.Value[0])));
+        Assert.Contains("3%Zed: my   cat sleeps&", string.Concat(PhotonNetwork.Sent.Where(s => s.Key == avatar.GetComponent<PhotonView>()).Select(s => (string)s.Value[0])));
 
         Host.Press(Button("SEND"));
         PhotonNetwork.Receive(remote.GetComponent<PhotonView>(), "3%Ann: yo&");

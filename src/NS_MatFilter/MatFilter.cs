@@ -29,15 +29,16 @@ namespace NS_MatFilter
 
             foreach (var item in MatsListRU.stringArr)
             {
-                // Each match becomes a single space, which later shifts the restored spacing
-                // positions.
-                _sentence = _sentence.Replace(item, " ");
+                // Each match is marked letter for letter, so the recorded spaces keep their
+                // positions; the marks become a single space once the spaces are back.
+                _sentence = _sentence.Replace(item, new string('\0', item.Length));
             }
             foreach (var item in MatsListEN.stringArr)
             {
-                _sentence = _sentence.Replace(item, " ");
+                _sentence = _sentence.Replace(item, new string('\0', item.Length));
             }
             _sentence = SpaceprocessingReturn(_sentence);
+            _sentence = System.Text.RegularExpressions.Regex.Replace(_sentence, "\0([\0 ]*\0)?", " ");
 
             return _sentence;
         }
@@ -97,14 +98,14 @@ namespace NS_MatFilter
 
             string resStr = string.Empty;
             int addSpaceCounter = 0;
-            for (int i = 0; i < workStringList.Count; i++)
+            for (int i = -1; i < workStringList.Count; i++)
             {
-                resStr += workStringList[i];
+                if (i >= 0) resStr += workStringList[i];
 
-                // A space is inserted after output char i when i plus the spaces already added is
-                // one less than the next recorded index; e.g. "ab cd" records 2, so after "b"
-                // (i=1) a space is added.
-                if ((spacesIndexesList.Count > 0)
+                // Spaces are inserted after output char i (before the first one for i=-1) while i
+                // plus the spaces already added is one less than the next recorded index; e.g.
+                // "ab cd" records 2, so after "b" (i=1) a space is added.
+                while ((spacesIndexesList.Count > 0)
                     &&
                     (i + addSpaceCounter == spacesIndexesList[0] - 1)
                 )
