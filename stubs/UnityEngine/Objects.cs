@@ -472,7 +472,7 @@ namespace UnityEngine
             for (Type c = t; c != null && c != typeof(Component) && c != typeof(Object); c = c.BaseType)
                 foreach (FieldInfo f in c.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     if (f.Name != "awoken" && f.Name != "started"
-                        && (c.Assembly == typeof(Object).Assembly || (f.IsPublic && !f.IsNotSerialized) || f.IsDefined(typeof(SerializeField))))
+                        && (c.Assembly == typeof(Object).Assembly || (f.IsPublic && !f.IsDefined(typeof(NonSerializedAttribute))) || f.IsDefined(typeof(SerializeField))))
                         yield return f;
         }
     }
