@@ -227,6 +227,7 @@ public class CaracterMove : MonoBehaviour
 
 
 		footSteps.Play(footstepsPitch);
+		play_sound_steps = true;
 		waveSteps.ProcessingY(mainCamera.transform);
 	}
 
@@ -275,7 +276,7 @@ public class CaracterMove : MonoBehaviour
 						
 						PCandAndroidFinalMoveForward();
 					}
-				}else if(finger.phase == TouchPhase.Ended){
+				}else if(finger.phase == TouchPhase.Ended || finger.phase == TouchPhase.Canceled || finger.phase == TouchPhase.Moved){
 					footSteps.Stop();
 				}
 				
@@ -301,7 +302,7 @@ public class CaracterMove : MonoBehaviour
 			PCandAndroidFinalMoveForward();
 		} else {
 
-			
+			play_sound_steps = false;
 			footSteps.Stop();
 		}
 

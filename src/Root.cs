@@ -13,7 +13,8 @@ public class Root : MonoBehaviour {
 	}
 	
 	void Awake(){
-		
+		// Set here, so other scripts can subscribe through Instance in their own Awake or Start.
+		instance = this;
 	}
 	
 	
@@ -26,8 +27,6 @@ public class Root : MonoBehaviour {
 	private bool wasInit = false;
 	
 	void Start () {
-		// Instance is null until Start runs, so other scripts' Awake cannot use it.
-		instance = this;
 		gameObjRoot = this.gameObject;
 		if(EventRootStart!=null){
 			EventRootStart();

@@ -9,8 +9,8 @@ public class StotyObjectRandomizer : MonoBehaviour {
 	Vector3 scaleMin ;
 	Vector3 scaleSpeed ;
 	/// <summary>
-	/// Axes start shrinking. A direction flips only after a bound is crossed, so scale may pass it
-	/// by one frame's step.
+	/// Axes start shrinking. A direction turns back toward the range only after a bound is
+	/// crossed, so scale may pass it by one frame's step.
 	/// </summary>
 	int scaleXDirection = -1;
 	int scaleYDirection = -1;
@@ -52,8 +52,8 @@ public class StotyObjectRandomizer : MonoBehaviour {
 			transform.localScale.y +scaleYDirection* scaleSpeed.y *Time.deltaTime,
 			transform.localScale.z +scaleZDirection* scaleSpeed.z *Time.deltaTime);
 		
-		if(transform.localScale.x < scaleMin.x ||transform.localScale.x > 1f){scaleXDirection *= -1;}
-		if(transform.localScale.y < scaleMin.y ||transform.localScale.y > 1f){scaleYDirection *= -1;}
-		if(transform.localScale.z < scaleMin.z ||transform.localScale.z > 1f){scaleZDirection *= -1;}
+		if(transform.localScale.x < scaleMin.x ||transform.localScale.x > 1f){scaleXDirection = transform.localScale.x < scaleMin.x ? 1 : -1;}
+		if(transform.localScale.y < scaleMin.y ||transform.localScale.y > 1f){scaleYDirection = transform.localScale.y < scaleMin.y ? 1 : -1;}
+		if(transform.localScale.z < scaleMin.z ||transform.localScale.z > 1f){scaleZDirection = transform.localScale.z < scaleMin.z ? 1 : -1;}
 	}
 }

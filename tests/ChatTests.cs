@@ -71,6 +71,10 @@ public class ChatTests : GameTest
             Assert.True(lines.Count > 1);
             Assert.Equal(250, lines.Sum(l => l.Length));
             Assert.All(lines, l => Assert.True(GUI.skin.label.CalcSize(new GUIContent(l.Substring(1))).x <= 720 * 0.85f));
+            MyChat.Instance.AddReplick("first");
+            MyChat.Instance.AddReplick("second");
+            Host.Frame();
+            Assert.Equal(new[] { "***", "second", "***", "first" }, History().Take(4));
 
             for (int i = 0; i < 5001; i++) MyChat.Instance.AddReplick("line " + i);
             List<string> raw = (List<string>)typeof(MyChat).GetField("chatList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(MyChat.Instance);

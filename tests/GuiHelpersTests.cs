@@ -30,6 +30,11 @@ public class GuiHelpersTests : GameTest
         Assert.False(pressed);
         Host.Click(120, 110);
         Assert.True(pressed);
+
+        ButtonWithMoveText narrow = null;
+        Create<OnGuiProbe>().Gui = () => (narrow ??= new ButtonWithMoveText("OK", 1)).Pressd(new Rect(0, 0, 1, 30));
+        Host.Frames(200);
+        Assert.Empty(Host.Log);
     }
 
     [Fact]
@@ -292,7 +297,7 @@ public class GuiHelpersTests : GameTest
     {
         Root root = Create<Root>();
         List<string> calls = new List<string>();
-        root.EventRootStart += () => calls.Add("start");
+        Root.Instance.EventRootStart += () => calls.Add("start");
         root.EventRootUpdate += () => calls.Add("update");
         root.EventRootOnGUI += () => calls.Add("gui");
         Host.Frames(2);

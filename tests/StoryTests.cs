@@ -165,6 +165,14 @@ public class StoryTests : GameTest
         cube = Cube(trigger);
         Host.Frames(2);
         Assert.False(cube == null);
+
+        cube.SendMessage("OnTriggerEnter", Player().GetComponent<Collider>());
+        Host.Frame();
+        Assert.NotNull(Host.Find(Chapters(cube).Last(), "Label"));
+        Cube(Plane("Plane", floor.transform, Template()));
+        Host.Frames(2);
+        Assert.Equal(-1, Story.nextSroryIndex);
+        Assert.DoesNotContain(Host.Log, line => line.StartsWith("Exception"));
     }
 
     [Theory]

@@ -114,8 +114,9 @@ public class WingsTests : GameTest
     {
         PhotonNetwork.AddRoom("w_v2_ings@1", 20);
         PhotonNetwork.AddRoom("w_v2_ings", 1);
+        PhotonNetwork.AddRoom("w_v2_ings@4", 20);
         EnterWingsLevel();
-        Assert.Equal("w_v2_ings@3", PhotonNetwork.room.name);
+        Assert.Equal("w_v2_ings@5", PhotonNetwork.room.name);
         Assert.Equal(20, PhotonNetwork.room.maxPlayers);
     }
 
@@ -150,6 +151,13 @@ public class WingsTests : GameTest
         Assert.True(Wings(remote).SimulateWinding);
         PhotonNetwork.Receive(remote.GetComponent<PhotonView>(), "6%&");
         Assert.False(Wings(remote).SimulateWinding);
+
+        GlobalLevelVars.stringToSendBN = string.Empty;
+        TALVAFEN_NetworkDataSender.SendDataByType(TALVAFEN_DataSendTypes.CHAT_STRING, "Bo&Co: 100%");
+        PhotonNetwork.Receive(remote.GetComponent<PhotonView>(), GlobalLevelVars.stringToSendBN + "4%Al@n@4&");
+        Host.Frame();
+        Assert.NotNull(Host.Find("Bo&Co: 100%", "Box"));
+        Assert.NotNull(Host.Find("Al@n: Follow me!", "Box"));
     }
 
     [Fact]
@@ -261,6 +269,10 @@ public class WingsTests : GameTest
         Host.MouseUp(0, 0);
         Host.Frame();
         Assert.Equal(z, avatar.transform.position.z, 4);
+        Host.SetTouches(new Touch { position = new Vector2(100, 300), phase = TouchPhase.Stationary });
+        Host.Frame();
+        Host.SetTouches();
+        Assert.Equal(z, avatar.transform.position.z, 4);
     }
 
     [Fact]
@@ -369,6 +381,7 @@ public class WingsTests : GameTest
     [Fact]
     public void FlightDrainsEnergyFasterOverTimeThenStopsAndRefillsAtAFiftiethASecond()
     {
+        PlayerPrefs.SetFloat("TALVAFEN_WindsManager_ForceUp", 200f);
         GameObject avatar = EnterWingsLevel();
         WingsManager wings = Wings(avatar);
         Rigidbody body = avatar.GetComponent<Rigidbody>();
@@ -377,6 +390,7 @@ public class WingsTests : GameTest
         Host.Frame();
         Assert.False(body.useGravity);
         Assert.True(body.velocity.y > -10 * 0.8f - 0.01f && body.velocity.y < 0);
+        Assert.Equal(-10 * 0.8f + 200f * Time.deltaTime * Time.fixedDeltaTime, body.velocity.y, 4);
         float wingY = Model(avatar, "male").transform.Find("wingL").localEulerAngles.y;
         Assert.NotEqual(0f, wingY);
 
@@ -447,5 +461,21 @@ public class WingsTests : GameTest
         Assert.Equal(new Vector3(1, 2, 3), TALVAFEN_PackerPPPEEE.Position);
         Assert.Equal(new Vector3(4, 5, 6), PackerPPPEEE.Eulers);
         Assert.Equal(4, Host.Log.Count);
+
+        System.Globalization.CultureInfo before = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo comma = (System.Globalization.CultureInfo)System.Globalization.CultureInfo.InvariantCulture.Clone();
+        comma.NumberFormat.NumberDecimalSeparator = ",";
+        comma.NumberFormat.NumberGroupSeparator = ".";
+        System.Globalization.CultureInfo.CurrentCulture = comma;
+        try
+        {
+            Assert.Equal("1.5@0@2@0@90@0", TALVAFEN_PackerPPPEEE.Pack(go));
+            Assert.Equal("1.5@0@2@0@90@0", PackerPPPEEE.Pack(go));
+            TALVAFEN_PackerPPPEEE.RePack("1.5@2@3@4@5@6.25");
+            PackerPPPEEE.RePack("1.5@2@3@4@5@6.25");
+            Assert.Equal(new Vector3(1.5f, 2, 3), TALVAFEN_PackerPPPEEE.Position);
+            Assert.Equal(new Vector3(4, 5, 6.25f), PackerPPPEEE.Eulers);
+        }
+        finally { System.Globalization.CultureInfo.CurrentCulture = before; }
     }
 }

@@ -66,9 +66,10 @@ public class ButtonWithMoveText
 				{
 					case EnCurentMoveDirection.RIGHT_TO_LEFT:
 
-						// Letters are dropped from the front until the text plus a dot fits; then
-						// the next step restores the full text and the cycle repeats.
-						if (TextWidth(curentText+"."+rightFixedText) > buttonRect.width )
+						// Letters are dropped from the front until the text plus a dot fits, or no
+						// letter is left; then the next step restores the full text and the cycle
+						// repeats.
+						if (curentText.Length > 0 && TextWidth(curentText+"."+rightFixedText) > buttonRect.width )
 						{
 							removedLetters += curentText[0];
 							curentText = curentText.Remove(0,1);	

@@ -189,7 +189,7 @@ namespace NS_ListOfMyGoogleGames_6
 					this.marketURL = TrimMy( comAppName );
 				}
 				
-                this.bundleIdentifer = comAppName.Replace( " ", string.Empty );
+                this.bundleIdentifer = TrimMy( comAppName ).Replace( " ", string.Empty );
                 this.name            = TrimMy( _name );
                 this.imageURL        = TrimMy( _imageURL );
 				

@@ -27,13 +27,15 @@ namespace NS_MatFilter
             // Spaces are removed so words split by spaces still match, e.g. "s e x" becomes "sex".
             _sentence = Spaceprocessing(_sentence);
 
-            foreach (var item in MatsListRU.stringArr)
+            // Entries lose their spaces and punctuation as the text did, so "shut up" still
+            // matches.
+            foreach (var item in MatsListRU.stringArr.Select(DeleteNoLettersNoDigitsAndSpaces))
             {
                 // Each match is marked letter for letter, so the recorded spaces keep their
                 // positions; the marks become a single space once the spaces are back.
                 _sentence = _sentence.Replace(item, new string('\0', item.Length));
             }
-            foreach (var item in MatsListEN.stringArr)
+            foreach (var item in MatsListEN.stringArr.Select(DeleteNoLettersNoDigitsAndSpaces))
             {
                 _sentence = _sentence.Replace(item, new string('\0', item.Length));
             }

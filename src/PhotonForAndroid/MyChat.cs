@@ -46,7 +46,7 @@ namespace PhotonForAndroid
 		private bool calkChatListNow = false;
 		private GUIStyle styleChatSmallWindow = new GUIStyle();
 		private string smallChatString = string.Empty;
-		private string replicToCalculateForCalkChatList = string.Empty;
+		private int replicsCountToCalculateForCalkChatList = 0;
 
 		private void InitVarsInStart(){
 			openChatButtonSize = ScreenPersentage.PersentToPX(15);
@@ -131,10 +131,14 @@ namespace PhotonForAndroid
 				CalculateChatLists(Localizator.I.String(LE_XML_common.THIS_IS_CHAT));
 			}
 			
-			// AddReplick can be called outside OnGUI, so it only sets a flag, and the wrapping
-			// happens here on the next GUI pass.
+			// AddReplick can be called outside OnGUI, so it only counts the message, and the
+			// wrapping of every message added since happens here on the next GUI pass, oldest
+			// first.
 			if (calkChatListNow){
-				CalculateChatLists(replicToCalculateForCalkChatList);
+				for (int i = System.Math.Min(replicsCountToCalculateForCalkChatList, chatList.Count) - 1; i >= 0; i--){
+					CalculateChatLists(chatList[i]);
+				}
+				replicsCountToCalculateForCalkChatList = 0;
 				calkChatListNow = false;
 			}
 
@@ -263,7 +267,7 @@ namespace PhotonForAndroid
 				chatList.RemoveAt(chatList.Count - 1);
 			}
 			calkChatListNow = true;
-			replicToCalculateForCalkChatList = replic;
+			replicsCountToCalculateForCalkChatList++;
 			reseivedNewChat = true;
 			
 		}

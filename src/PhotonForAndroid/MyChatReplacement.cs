@@ -55,7 +55,7 @@ namespace PhotonForAndroid
 		private string smallChatString = string.Empty;
 		private int frazeIndexSelected = -1;
 		private VelvavelGUINoStatic_ButtonsWordWrap velvavelGuiNoStatic_SelectFraze = new VelvavelGUINoStatic_ButtonsWordWrap();
-		private string replicToCalculateForCalkChatList = string.Empty;
+		private int replicsCountToCalculateForCalkChatList = 0;
 		
 		
 		/// <summary>
@@ -159,7 +159,10 @@ namespace PhotonForAndroid
 			}
 			
 			if (calkChatListNow){
-				CalculateChatLists(replicToCalculateForCalkChatList);
+				for (int i = System.Math.Min(replicsCountToCalculateForCalkChatList, chatList.Count) - 1; i >= 0; i--){
+					CalculateChatLists(chatList[i]);
+				}
+				replicsCountToCalculateForCalkChatList = 0;
 				calkChatListNow = false;
 			}
 			
@@ -346,7 +349,7 @@ namespace PhotonForAndroid
 				chatList.RemoveAt(chatList.Count - 1);
 			}
 			calkChatListNow = true;
-			replicToCalculateForCalkChatList = replic;
+			replicsCountToCalculateForCalkChatList++;
 			reseivedNewChat = true;
 			
 		}

@@ -25,24 +25,25 @@ namespace PhotonForAndroid
 
         /// <summary>
         /// Joins position x, y, z and then Euler x, y, z with '@', for example "1.5@0@2@0@90@0".
-        /// Numbers are formatted in the current culture.
+        /// Numbers are formatted with '.' as the decimal separator, whatever the device's culture.
         /// </summary>
         public static string Pack(GameObject _go)
         {
-            return "" + _go.transform.position.x
-                + "@" + _go.transform.position.y
-                + "@" + _go.transform.position.z
-                + "@" + _go.transform.eulerAngles.x
-                + "@" + _go.transform.eulerAngles.y
-                + "@" + _go.transform.eulerAngles.z;
+            System.Globalization.CultureInfo invariant = System.Globalization.CultureInfo.InvariantCulture;
+            return "" + _go.transform.position.x.ToString(invariant)
+                + "@" + _go.transform.position.y.ToString(invariant)
+                + "@" + _go.transform.position.z.ToString(invariant)
+                + "@" + _go.transform.eulerAngles.x.ToString(invariant)
+                + "@" + _go.transform.eulerAngles.y.ToString(invariant)
+                + "@" + _go.transform.eulerAngles.z.ToString(invariant);
         }
 
 
 
 
         /// <summary>
-        /// Parses in the current culture, so sender and receiver must agree on the decimal
-        /// separator. Results go to the static Position and Eulers, shared by all callers. With a
+        /// Parses with '.' as the decimal separator, as Pack writes on every device. Results go to
+        /// the static Position and Eulers, shared by all callers. With a
         /// count other than 6 they keep their previous values. A bad number throws.
         /// </summary>
         public static void RePack(string _dataString)
@@ -57,8 +58,9 @@ namespace PhotonForAndroid
             }
             else
             {
-                Position = new Vector3(float.Parse(__splitedAnmeArr[0]), float.Parse(__splitedAnmeArr[1]), float.Parse(__splitedAnmeArr[2]));
-                Eulers = new Vector3(float.Parse(__splitedAnmeArr[3]), float.Parse(__splitedAnmeArr[4]), float.Parse(__splitedAnmeArr[5]));
+                System.Globalization.CultureInfo invariant = System.Globalization.CultureInfo.InvariantCulture;
+                Position = new Vector3(float.Parse(__splitedAnmeArr[0], invariant), float.Parse(__splitedAnmeArr[1], invariant), float.Parse(__splitedAnmeArr[2], invariant));
+                Eulers = new Vector3(float.Parse(__splitedAnmeArr[3], invariant), float.Parse(__splitedAnmeArr[4], invariant), float.Parse(__splitedAnmeArr[5], invariant));
             }
 
 

@@ -74,8 +74,10 @@ namespace TALVAFEN
             else
             {
                 // Suffix is the number of listed rooms plus one, so with 3 rooms listed the new
-                // room is "...@4"; this relies on the list count and can repeat an existing name.
-                string nameToCreate = nameToFind + "@" + (cRoomsCount + 1);
+                // room is "...@4", or the next number no listed room has.
+                int roomNumber = cRoomsCount + 1;
+                while (System.Array.Exists(PhotonNetwork.GetRoomList(), room => room.name == nameToFind + "@" + roomNumber)) { roomNumber++; }
+                string nameToCreate = nameToFind + "@" + roomNumber;
                 Debug.Log("!Fcreated " + nameToCreate);
                 PhotonNetwork.CreateRoom(nameToCreate, true, true, 20);
             }

@@ -6,7 +6,7 @@ namespace TALVAFEN
     /// <summary>
     /// Applies what another player sent to that player's avatar here. The data is the record
     /// string TALVAFEN_NetworkDataSender writes: "type%data&amp;" repeated, with the type as the
-    /// number of a TALVAFEN_DataSendTypes member.
+    /// number of a TALVAFEN_DataSendTypes member, and a % or &amp; of the data sent as %25 or %26.
     /// </summary>
     public class TALVAFEN_NetworkDataHendler : MonoBehaviour
     {
@@ -34,7 +34,7 @@ namespace TALVAFEN
                     continue;
                 }
 
-                ApplyRecord((TALVAFEN_DataSendTypes)type, record.Substring(separator + 1), _player, _playerControll);
+                ApplyRecord((TALVAFEN_DataSendTypes)type, record.Substring(separator + 1).Replace("%26", "&").Replace("%25", "%"), _player, _playerControll);
             }
         }
 
@@ -57,9 +57,10 @@ namespace TALVAFEN
                     break;
 
                 case TALVAFEN_DataSendTypes.CHAT_STRING_REPLACEMENT:
-                    // "name@index": the phrase is shown in this player's own language.
-                    string[] parts = _data.Split('@');
-                    MyChatReplacement.Instance.AddReplickByIndex(parts[0], int.Parse(parts[1]));
+                    // "name@index": the phrase is shown in this player's own language. The index
+                    // follows the last '@', so a name may hold one too.
+                    int at = _data.LastIndexOf('@');
+                    MyChatReplacement.Instance.AddReplickByIndex(_data.Substring(0, at), int.Parse(_data.Substring(at + 1)));
                     break;
 
                 case TALVAFEN_DataSendTypes.WINGS_ON:

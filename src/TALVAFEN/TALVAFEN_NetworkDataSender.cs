@@ -71,11 +71,11 @@ namespace TALVAFEN
 
         public static void SendDataByType(TALVAFEN_DataSendTypes _type, string _data = "")
         {
-            // For example, type 3 with data "hi" adds "3%hi&". Data holding % or & would break the
-            // record format.
+            // For example, type 3 with data "hi" adds "3%hi&". A % or & in the data goes out as
+            // %25 or %26, so it cannot end the record; the receiver turns them back.
             GlobalLevelVars.stringToSendBN += (int)(_type) + string.Empty;
             GlobalLevelVars.stringToSendBN += "%";
-            GlobalLevelVars.stringToSendBN += _data;
+            GlobalLevelVars.stringToSendBN += _data.Replace("%", "%25").Replace("&", "%26");
             GlobalLevelVars.stringToSendBN += "&";
         }
 

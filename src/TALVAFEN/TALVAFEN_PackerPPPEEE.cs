@@ -3,7 +3,8 @@ using UnityEngine;
 namespace TALVAFEN
 {
     /// <summary>
-    /// Position and euler angles as six '@'-separated floats: x@y@z@ex@ey@ez.
+    /// Position and euler angles as six '@'-separated floats: x@y@z@ex@ey@ez, with '.' as the
+    /// decimal separator on every device.
     /// </summary>
     public class TALVAFEN_PackerPPPEEE
     {
@@ -13,8 +14,9 @@ namespace TALVAFEN
 
         public static string Pack(GameObject _go)
         {
-            return _go.transform.position.x + "@" + _go.transform.position.y + "@" + _go.transform.position.z
-                   + "@" + _go.transform.eulerAngles.x + "@" + _go.transform.eulerAngles.y + "@" + _go.transform.eulerAngles.z;
+            System.Globalization.CultureInfo invariant = System.Globalization.CultureInfo.InvariantCulture;
+            return _go.transform.position.x.ToString(invariant) + "@" + _go.transform.position.y.ToString(invariant) + "@" + _go.transform.position.z.ToString(invariant)
+                   + "@" + _go.transform.eulerAngles.x.ToString(invariant) + "@" + _go.transform.eulerAngles.y.ToString(invariant) + "@" + _go.transform.eulerAngles.z.ToString(invariant);
         }
 
         public static void RePack(string _dataString)
@@ -28,8 +30,9 @@ namespace TALVAFEN
                 Debug.LogError("class PackerPPPEEE - function RePack");
                 return;
             }
-            Position = new Vector3(float.Parse(dataString[0]), float.Parse(dataString[1]), float.Parse(dataString[2]));
-            Eulers = new Vector3(float.Parse(dataString[3]), float.Parse(dataString[4]), float.Parse(dataString[5]));
+            System.Globalization.CultureInfo invariant = System.Globalization.CultureInfo.InvariantCulture;
+            Position = new Vector3(float.Parse(dataString[0], invariant), float.Parse(dataString[1], invariant), float.Parse(dataString[2], invariant));
+            Eulers = new Vector3(float.Parse(dataString[3], invariant), float.Parse(dataString[4], invariant), float.Parse(dataString[5], invariant));
         }
     }
 }

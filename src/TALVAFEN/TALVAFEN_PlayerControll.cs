@@ -246,7 +246,8 @@ namespace TALVAFEN
 
         /// <summary>
         /// In gyro mode the body yaw and the camera pitch and roll follow the device. Every touch
-        /// on the left half adds one forward step, so two fingers walk twice as fast.
+        /// on the left half adds one forward step while movement is allowed and no steep terrain
+        /// lies ahead, so two fingers walk twice as fast.
         /// </summary>
         void CameraAndPlayerRotationAnMove_Mobile_Gyro()
         {
@@ -255,14 +256,15 @@ namespace TALVAFEN
             foreach (Touch t in UnityEngine.Input.touches)
             {
                 // Screen.width / 2 is integer division.
-                if (t.position.x > Screen.width / 2) { continue; }
+                if (t.position.x > Screen.width / 2 || !canMove || !CheckHillByRay()) { continue; }
                 transformMy.Translate(0f, 0f, moveSpeed * Time.deltaTime);
             }
         }
 
         /// <summary>
         /// A touch on the right half looks around, with yaw on the body and pitch on the camera. A
-        /// touch on the left half walks. Several touches add up within one frame.
+        /// touch on the left half walks while movement is allowed and no steep terrain lies ahead.
+        /// Several touches add up within one frame.
         /// </summary>
         void CameraAndPlayerRotationAnMove_Mobile()
         {
@@ -277,7 +279,7 @@ namespace TALVAFEN
                     transformMy.Rotate(0f, IndependentSlide.X_SpeedDependent(t) * Sensitivity_CameraSlideRotation, 0f);
                     RotateCameraVerticly(IndependentSlide.Y_SpeedDependent(t) * Sensitivity_CameraSlideRotation);
                 }
-                else
+                else if (canMove && CheckHillByRay())
                 {
                     transformMy.Translate(0f, 0f, moveSpeed * Time.deltaTime);
                 }

@@ -309,7 +309,7 @@ namespace TALVAFEN
                         { rigidbodyMy.velocity = new Vector3(rigidbodyMy.velocity.x, rigidbodyMy.velocity.y * .8f, rigidbodyMy.velocity.z); }
                         rigidbodyMy.useGravity = false;
 
-                        rigidbodyMy.AddForce(0, 10f * Time.deltaTime, 0);
+                        rigidbodyMy.AddForce(0, forceUp * Time.deltaTime, 0);
                     }
                     else
                     {

@@ -340,7 +340,9 @@ namespace timekiller_FLOOR_0_1
 			GUI.skin.label.alignment = TextAnchor.UpperLeft;
 			
 			
-			if (isActive == true) {
+			// After a cube past the last chapter reset the shared index to -1, a cube the player
+			// is still in or enters again shows nothing; the next new cube shows chapter one.
+			if (isActive == true && nextSroryIndex >= 0) {
 				
 				// Panel layout in pixels: the top sits PersentToPX(0.5f) below the chat line and
 				// banner, PersentToPX(15.5f) stays free at the bottom and PersentToPX(16f) at the
@@ -373,7 +375,6 @@ namespace timekiller_FLOOR_0_1
 
 				GUILayout.BeginArea(rect);
 				
-				// Precondition: while isActive is true, the shared index must lie in 0..Count-1.
 				// Heights of 30 or less are ignored, so a tiny measurement never replaces the
 				// stored height. Example: hi = 400 and offsetPixels = 10 give scrollArea = 470,
 				// used as both area height and scroll content height on the next pass.
