@@ -137,9 +137,9 @@ public class CaracterMove : MonoBehaviour
 	
 	}
 	
-	public void setPosition (Vector3 vfuPosition)
+	public void setPosition (Vector3 position)
 	{
-		transform.position = vfuPosition;
+		transform.position = position;
 	}
 	
 	public void activateMove ()
@@ -155,10 +155,10 @@ public class CaracterMove : MonoBehaviour
 		footSteps.Stop();
 	}
 	
-	public void lookAt (Transform fuTransform)
+	public void lookAt (Transform target)
 	{
 		
-		GetComponent<Rigidbody>().transform.LookAt(fuTransform);
+		GetComponent<Rigidbody>().transform.LookAt(target);
 	}
 	
 	public void IsActiv (bool _is_activ)

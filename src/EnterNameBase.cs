@@ -70,11 +70,11 @@ public class AntichitNames{
 	/// after the second are ignored.
 	/// </summary>
 	private static string SplitNameFromDescription(string _inString){
-		string[] splitedAnmeArr = _inString.Split('@');
-		if (splitedAnmeArr.Length != 2){
+		string[] splitedNameArr = _inString.Split('@');
+		if (splitedNameArr.Length != 2){
 			Debug.LogError("Velvavel: splitedAnmeArr.Length != 2");
 		}
-		return splitedAnmeArr[0];
+		return splitedNameArr[0];
 	}
 	
 	/// <summary>

@@ -207,8 +207,8 @@ public class MLMyGUI
 	public static bool ButtonEmpty(Rect _recct, string _butText = "")
 	{
 		// A style without backgrounds gives an invisible clickable area.
-		GUIStyle noGringStyle = new GUIStyle();
-		return		GUI.Button(_recct, _butText, noGringStyle);
+		GUIStyle emptyStyle = new GUIStyle();
+		return		GUI.Button(_recct, _butText, emptyStyle);
 	}
 
 	//--------------------------------------------------------

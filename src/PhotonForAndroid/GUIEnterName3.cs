@@ -38,7 +38,7 @@ namespace PhotonForAndroid
         /// These three parts are joined by UpdatePlayerName, which skips any part that is empty.
         /// </summary>
         private string selectedFirstName = string.Empty;
-        private string selectedSecondNаme = string.Empty;
+        private string selectedSecondName = string.Empty;
         private string selectedNameIndex = string.Empty;
         private string playerName = string.Empty;
 
@@ -159,9 +159,9 @@ namespace PhotonForAndroid
         void UpdatePlayerName()
         {
             playerName = selectedFirstName;
-            if (selectedSecondNаme.Length > 0)
+            if (selectedSecondName.Length > 0)
             {
-                playerName += (" " + selectedSecondNаme);
+                playerName += (" " + selectedSecondName);
             }
             if (selectedNameIndex.Length > 0)
             {
@@ -290,13 +290,13 @@ namespace PhotonForAndroid
             {
                 // Each entry must hold exactly one '@'. A second '@' logs an error and its extra
                 // part is not shown. With no '@', reading [1] throws.
-                string[] __splitedAnmeArr = line.Split('@');
-                if (__splitedAnmeArr.Length != 2)
+                string[] __splitedNameArr = line.Split('@');
+                if (__splitedNameArr.Length != 2)
                     UnityEngine.Debug.LogError("Velvavel: splitedAnmeArr.Length != 2");
 
-                string __localizedString = __splitedAnmeArr[0]
+                string __localizedString = __splitedNameArr[0]
                     + "\n"
-                    + __splitedAnmeArr[1];
+                    + __splitedNameArr[1];
 
 
                 var __button_2strings_Info = velvavelGuiNoStatic_SelectFraze.ButtonScrollAdapted_HorAutoscale
@@ -314,7 +314,7 @@ namespace PhotonForAndroid
                     __retBool_SendBooBack = true;
 
                     // Only the part before '@' is stored, so "Adam@ Man of Earth" gives "Adam".
-                    selectedFirstName = __splitedAnmeArr[0];
+                    selectedFirstName = __splitedNameArr[0];
                     UpdatePlayerName();
                 }
 
@@ -410,11 +410,11 @@ namespace PhotonForAndroid
         /// </summary>
         string SeparateNameFromDecription(string _namePlusDesctiption)
         {
-            string[] __splitedAnmeArr = _namePlusDesctiption.Split('@');
-            if (__splitedAnmeArr.Length != 2)
+            string[] __splitedNameArr = _namePlusDesctiption.Split('@');
+            if (__splitedNameArr.Length != 2)
                 UnityEngine.Debug.LogError("Velvavel: splitedAnmeArr.Length != 2");
 
-            return __splitedAnmeArr[0];
+            return __splitedNameArr[0];
         }
         #endregion
 

@@ -207,16 +207,16 @@ namespace PhotonForAndroid
 				// field.
 				GUI.FocusControl ("ChatInputField");
 				
-				int dydYToAir = 0;
+				int labelY = 0;
 				//	SCROLL area
 				VelvavelGUIStatic.BeginScrolView(scrollAreaRect);
 				int betSizeY = ScreenPersentage.DefaultFontSizePX; 
 				foreach (string repliq in chatListBigWindow){
 					GUI.skin.label.alignment = TextAnchor.UpperLeft;
-					GUI.Label(new Rect(0, dydYToAir, Screen.width, Screen.height), repliq);
-					dydYToAir += betSizeY;
-					if (dydYToAir > 0){
-						scrollLength2 = dydYToAir + 15;
+					GUI.Label(new Rect(0, labelY, Screen.width, Screen.height), repliq);
+					labelY += betSizeY;
+					if (labelY > 0){
+						scrollLength2 = labelY + 15;
 					}
 				}
 				// Content height is 5px plus one font-size step per wrapped line. For example, 40
@@ -278,13 +278,13 @@ namespace PhotonForAndroid
 		/// of chatListBigWindow in reverse, so the message reads top to bottom, newest message on
 		/// top, with the separator below it.
 		/// </summary>
-		private void CalculateChatLists(string fch){
+		private void CalculateChatLists(string message){
 			List<string> strings = new List<string>();
 			strings.Insert(0, "***");
 			int charactersPixelCount = 0;
 			string stringFromChars = string.Empty;
-			for (int i = 0; i < fch.Length; i++){
-				stringFromChars += fch[i];
+			for (int i = 0; i < message.Length; i++){
+				stringFromChars += message[i];
 				charactersPixelCount ++;
 				
 				Vector2 vec = CalcTextSizeInLabe(stringFromChars);

@@ -49,9 +49,9 @@ namespace PhotonForAndroid
         public static void RePack(string _dataString)
         {
 
-            string[] __splitedAnmeArr = _dataString.Split('@');
+            string[] __splitedPoseArr = _dataString.Split('@');
 
-            if (__splitedAnmeArr.Length != 6)
+            if (__splitedPoseArr.Length != 6)
             {
                 Debug.Log("PackerPPPEEE: " + _dataString);
                 Debug.LogError("class PackerPPPEEE - function RePack");
@@ -59,8 +59,8 @@ namespace PhotonForAndroid
             else
             {
                 System.Globalization.CultureInfo invariant = System.Globalization.CultureInfo.InvariantCulture;
-                Position = new Vector3(float.Parse(__splitedAnmeArr[0], invariant), float.Parse(__splitedAnmeArr[1], invariant), float.Parse(__splitedAnmeArr[2], invariant));
-                Eulers = new Vector3(float.Parse(__splitedAnmeArr[3], invariant), float.Parse(__splitedAnmeArr[4], invariant), float.Parse(__splitedAnmeArr[5], invariant));
+                Position = new Vector3(float.Parse(__splitedPoseArr[0], invariant), float.Parse(__splitedPoseArr[1], invariant), float.Parse(__splitedPoseArr[2], invariant));
+                Eulers = new Vector3(float.Parse(__splitedPoseArr[3], invariant), float.Parse(__splitedPoseArr[4], invariant), float.Parse(__splitedPoseArr[5], invariant));
             }
 
 
