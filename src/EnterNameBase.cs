@@ -19,7 +19,7 @@ public class AntichitNames{
 	/// longest base name. For example, a 9-letter base name gives 14.
 	/// </summary>
 	private static void CalcMaxNameLength(){
-		CalkMaxNameLength();
+		CalcLongestBaseNameLength();
 
 		maxNameLength ++;	//	'@'
 		maxNameLength +=3;	//	'unique id length'
@@ -31,7 +31,7 @@ public class AntichitNames{
 	
 	
 	
-	private static void CalkMaxNameLength(){
+	private static void CalcLongestBaseNameLength(){
 		foreach (string name in EN_NamesArray.GetFemaleNamesFirst()){
 			ChooseMaxValueAndApply(name);
 		}

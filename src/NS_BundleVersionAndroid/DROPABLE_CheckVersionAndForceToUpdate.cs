@@ -22,8 +22,8 @@ public class DROPABLE_CheckVersionAndForceToUpdate : MonoBehaviour
 	/// Versions are kept as major * 10000 + minor so a plain integer compare orders them; -1 means
 	/// not parsed yet.
 	/// </summary>
-	int curentVersionFloat = -1;
-	int versionFromInternetFloat = -1;
+	int curentVersionSimplified = -1;
+	int versionFromInternetSimplified = -1;
 	
 	ButtonWithMoveText ButtonEnterGame_TEXT_MOVABLE;
 	ButtonWithMoveText ButtonUpdate_TEXT_MOVABLE;
@@ -162,8 +162,8 @@ public class DROPABLE_CheckVersionAndForceToUpdate : MonoBehaviour
 		// the branches, so a bad shape is reported as a failure in the same pass.
 		if (LoadBundleVersionFromWWW.Instance.LoadedSucsessful())
 		{
-			GetSimplifiedVersionTry(CurrentBundleVersion.version, ref curentVersionFloat);
-			GetSimplifiedVersionTry(LoadBundleVersionFromWWW.Instance.BundleVersion, ref versionFromInternetFloat);
+			GetSimplifiedVersionTry(CurrentBundleVersion.version, ref curentVersionSimplified);
+			GetSimplifiedVersionTry(LoadBundleVersionFromWWW.Instance.BundleVersion, ref versionFromInternetSimplified);
 		}
 
 		// A parse error or a download error both fall back to letting the player enter the game.
@@ -177,7 +177,7 @@ public class DROPABLE_CheckVersionAndForceToUpdate : MonoBehaviour
 		{
 			// Equal or newer installed versions count as up to date, so a local build ahead of the
 			// published one still starts.
-			if (curentVersionFloat == versionFromInternetFloat || curentVersionFloat > versionFromInternetFloat)
+			if (curentVersionSimplified == versionFromInternetSimplified || curentVersionSimplified > versionFromInternetSimplified)
 			{
 				displayString = Localizator.I.String(LE_XML_bundleVersionAndroid.YOU_HAVE_LATEST_VERSION);
 				
@@ -209,7 +209,7 @@ public class DROPABLE_CheckVersionAndForceToUpdate : MonoBehaviour
 				EnterGameButton();
 			}
 			
-			DrawLimer();
+			DrawTimer();
 		}
 
 		GUI.Label(labelRect,displayString);	
@@ -229,7 +229,7 @@ public class DROPABLE_CheckVersionAndForceToUpdate : MonoBehaviour
 	/// Draws the whole seconds spent waiting in a large font, then puts back the previous label
 	/// font size so later labels are not affected.
 	/// </summary>
-	void DrawLimer()
+	void DrawTimer()
 	{	
 		int fontSizeForLimit = ScreenPersentage.PersentToPX(30);
 		

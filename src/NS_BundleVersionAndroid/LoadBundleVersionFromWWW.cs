@@ -18,7 +18,7 @@ public class LoadBundleVersionFromWWW : MonoBehaviour
 	string bundleVersion = string.Empty;
 	float LoadWaitTime = 4f;
 
-	static LoadBundleVersionFromWWW intance = null;
+	static LoadBundleVersionFromWWW instance = null;
 
 	/// <summary>
 	/// Created on first access on a new GameObject; the wait timer starts counting from this
@@ -28,17 +28,17 @@ public class LoadBundleVersionFromWWW : MonoBehaviour
 	{
 		get
 		{
-			if (intance == null)
+			if (instance == null)
 			{
 				GameObject go = new GameObject();
 				go.name = "SINGLETONE_LoadBundleVersionFromWWW";
 
-				intance = go.AddComponent<LoadBundleVersionFromWWW>();
+				instance = go.AddComponent<LoadBundleVersionFromWWW>();
 
 				lastTime = Time.time;
 			}
 
-			return intance;
+			return instance;
 		}
 	}
 

@@ -32,7 +32,7 @@ public class ListOfMyGoogleGames_GUI
 	{
 		if (ListOfMyGoogleGames_Overwrite.IsChatEnabled())
 		{
-			panel_text.SetNewNext(_in_text);
+			panel_text.SetNewText(_in_text);
 		}
 	}
 
@@ -373,7 +373,7 @@ public class ListOfMyGoogleGames_GUI
 		}
 		
 		/// <summary>
-		/// New text counts as new only for TextPanel_HowLongToShowNewText seconds after SetNewNext.
+		/// New text counts as new only for TextPanel_HowLongToShowNewText seconds after SetNewText.
 		/// </summary>
 		public void CalculateTimeAndDisableTextAfterTimeFinished()
 		{
@@ -383,7 +383,7 @@ public class ListOfMyGoogleGames_GUI
 			}
 		}
 		
-		public void SetNewNext(string in_text)
+		public void SetNewText(string in_text)
 		{
 			guiContent.text = in_text;
 			isNewText = true;

@@ -118,7 +118,7 @@ namespace NS_ListOfMyGoogleGames_6
 
         EN_curentState en_curentState;
 
-        Rect rectCloseRecCross = new Rect(0, 0, 0, 0);
+        Rect rectCloseRedCross = new Rect(0, 0, 0, 0);
 
         GUIContent guiContentFor_PanelMain = new GUIContent();
 
@@ -134,7 +134,7 @@ namespace NS_ListOfMyGoogleGames_6
         {
             if (ListOfMyGoogleGames_Overwrite_2.IsChatEnabled ())
             {
-                panel_text.SetNewNext(_in_text);
+                panel_text.SetNewText(_in_text);
 
                 //реализация цифровок на кнопке.
                 if (PanelButtons.GetI().GetList().Count == 2)
@@ -198,29 +198,29 @@ namespace NS_ListOfMyGoogleGames_6
             //background
             GUI.DrawTexture(new Rect(0, offsetElementsFromTop, Screen.width, Screen.height - offsetElementsFromTop), ListOfMyGoogleGamesTextures.Texture_Background);
           
-            DrawButton_CloseRecCross();
+            DrawButton_CloseRedCross();
         }
 
         /// <summary>
         /// Square at the top-right corner below the top offset; the button grid wraps before
         /// reaching it.
         /// </summary>
-        Rect GetRect_CloseRecCross()
+        Rect GetRect_CloseRedCross()
         {
             int sizeIcon = ListOfMyGoogleGames_Overwrite_2.GetButtonsSize();
             int buttonXPos = Screen.width - sizeIcon;
 
-            rectCloseRecCross.x = buttonXPos;
-            rectCloseRecCross.y = ListOfMyGoogleGames_Overwrite_2.GetTopOffset();
-            rectCloseRecCross.width = sizeIcon;
-            rectCloseRecCross.height = sizeIcon;
+            rectCloseRedCross.x = buttonXPos;
+            rectCloseRedCross.y = ListOfMyGoogleGames_Overwrite_2.GetTopOffset();
+            rectCloseRedCross.width = sizeIcon;
+            rectCloseRedCross.height = sizeIcon;
 
-            return rectCloseRecCross;
+            return rectCloseRedCross;
         }
 
-        void DrawButton_CloseRecCross()
+        void DrawButton_CloseRedCross()
         {
-            if (VelvavelGUI.GetInstance().Button(GetRect_CloseRecCross(), ListOfMyGoogleGamesTextures.Texture_FromResources_RedCross) == InputSafeInsideOnGUI.EnTouchPhase.PressdNow)
+            if (VelvavelGUI.GetInstance().Button(GetRect_CloseRedCross(), ListOfMyGoogleGamesTextures.Texture_FromResources_RedCross) == InputSafeInsideOnGUI.EnTouchPhase.PressdNow)
             {
                 en_curentState = EN_curentState.PANEL_CLOSED;
             }
@@ -231,7 +231,7 @@ namespace NS_ListOfMyGoogleGames_6
             switch (_en_nameWorking)
             {
                 case PanelButtons.EN_NameWorking.CHAT:
-                    panel_text.ClearNewMessagesCounser();
+                    panel_text.ClearNewMessagesCounter();
                     en_curentState = EN_curentState.PANEL_CLOSED;
                     break;
 
@@ -251,7 +251,7 @@ namespace NS_ListOfMyGoogleGames_6
             int spaceBetweenSquares = ListOfMyGoogleGames_Overwrite_2.GetPanelGameButtonsOffset();
             int sizeSquare = ListOfMyGoogleGames_Overwrite_2.GetButtonsSize();
 
-            int xPos_forCheking = (int)GetRect_CloseRecCross().x - sizeSquare - spaceBetweenSquares;
+            int xPos_forCheking = (int)GetRect_CloseRedCross().x - sizeSquare - spaceBetweenSquares;
 
             int ypos_actual = ListOfMyGoogleGames_Overwrite_2.GetTopOffset();
 
@@ -319,7 +319,7 @@ namespace NS_ListOfMyGoogleGames_6
                 }
             }
 
-            DrawButton_CloseRecCross();
+            DrawButton_CloseRedCross();
 
             #endregion
         }
@@ -455,7 +455,7 @@ namespace NS_ListOfMyGoogleGames_6
                 return newMessagesCounter;
             }
 
-            public void ClearNewMessagesCounser()
+            public void ClearNewMessagesCounter()
             {
                 newMessagesCounter = 0;
             }
@@ -464,7 +464,7 @@ namespace NS_ListOfMyGoogleGames_6
             /// Each call adds one to the counter whatever the text is, and restarts the display
             /// timer.
             /// </summary>
-            public void SetNewNext(string in_text)
+            public void SetNewText(string in_text)
             {
                 newMessagesCounter++;
 
