@@ -209,9 +209,8 @@ public class ClickOnMapItem : MonoBehaviour
 
      bool IsActivFromPlayerPrefs()
     {
-        int result = 0; //default value 
         // GetInt returns 0 for a missing key, which reads as locked.
-        result = PlayerPrefs.GetInt(ComposePlayerPrefString_activLabyrinthState);
+        int result = PlayerPrefs.GetInt(ComposePlayerPrefString_activLabyrinthState);
         
         bool resBoolean = false;
 

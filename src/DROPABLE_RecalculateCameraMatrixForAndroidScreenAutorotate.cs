@@ -23,7 +23,7 @@ public class DROPABLE_RecalculateCameraMatrixForAndroidScreenAutorotate : MonoBe
 
 		// Keeps recalculating only until the screen size matches the new orientation.
 		if(startCheckingCorectResolutionAndOrientation == true){
-			if(Screen.orientation==ScreenOrientation.LandscapeLeft || Screen.orientation==ScreenOrientation.LandscapeLeft || Screen.orientation==ScreenOrientation.LandscapeRight){
+			if(Screen.orientation==ScreenOrientation.LandscapeLeft || Screen.orientation==ScreenOrientation.LandscapeRight){
 				if(Screen.width>Screen.height){
 					RecalculateMatrix();
 					startCheckingCorectResolutionAndOrientation = false; 

@@ -194,9 +194,7 @@ public class DROPABLE_CheckVersionAndForceToUpdate : MonoBehaviour
 				// An outdated copy gets no Play button; the only way on is the store page.
 				if (ButtonUpdate_TEXT_MOVABLE.Pressd(new Rect(Screen.width/2-updateButtonWidth/2,Screen.height-downLineButtonsHeight-downOffset, updateButtonWidth, downLineButtonsHeight)))
 				{
-					string URLString = string.Empty;
-					URLString = "market://details?id=" + Settings.comAppName;
-					Application.OpenURL(URLString); 
+					Application.OpenURL("market://details?id=" + Settings.comAppName);
 				}
 			}
 		}

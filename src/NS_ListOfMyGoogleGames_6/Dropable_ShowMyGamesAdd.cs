@@ -21,7 +21,7 @@ namespace NS_ListOfMyGoogleGames_6
 		
         void OnGUI()
         {
-            var _en_Events = ListOfMyGoogleGames_Manager_2.GetInstance().OnGUIMy();
+            ListOfMyGoogleGames_Manager_2.GetInstance().OnGUIMy();
         }
 		
 	}

@@ -110,9 +110,7 @@ public class ListOfMyGoogleGames_GUI
 			DrawBackgrondTexture();
 			
 			
-			Panel_Game.EN_returnType enBoolResult = panel_game.DrawPanelAndCheckIfClosed_AllGamesSlide();
-			
-			switch (enBoolResult)
+			switch (panel_game.DrawPanelAndCheckIfClosed_AllGamesSlide())
 			{
 			case ListOfMyGoogleGames_GUI.Panel_Game.EN_returnType.GAME_SELECTED:
 

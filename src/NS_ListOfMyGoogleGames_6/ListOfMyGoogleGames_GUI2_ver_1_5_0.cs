@@ -165,9 +165,7 @@ namespace NS_ListOfMyGoogleGames_6
 
                     case EN_curentState.PANEL_ADS_OPENED:
                     DrawIconsPanel();
-                    Panel_Game.EN_returnType en_returnType = panel_game.DrawPanelAndCheckIfClosed_AllGamesSlide();
-                        
-                        switch (en_returnType)
+                        switch (panel_game.DrawPanelAndCheckIfClosed_AllGamesSlide())
                         {
                             // Returns before the text timeout check below, which is skipped on
                             // that frame only.

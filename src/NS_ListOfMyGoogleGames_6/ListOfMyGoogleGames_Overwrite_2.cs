@@ -89,13 +89,12 @@ namespace NS_ListOfMyGoogleGames_6
 		
 		public static string GetWWWLocatizationPrefix()
 		{
-				int ENUM = (int) NS_Localizator_5.Localizator.GetLanguargeSelected();
-				switch (ENUM)
+				switch (NS_Localizator_5.Localizator.GetLanguargeSelected())
 				{
-					case (int)NS_Localizator_5.AndroidFolderStructure.EN_LocalizationsNamesInInglshFILLD_BY_HANDS.EN:
+					case NS_Localizator_5.AndroidFolderStructure.EN_LocalizationsNamesInInglshFILLD_BY_HANDS.EN:
 						return ListOfMyGoogleGames_WWWLocalizationEnum.EnumMain.EN.ToString();
 
-					case (int)NS_Localizator_5.AndroidFolderStructure.EN_LocalizationsNamesInInglshFILLD_BY_HANDS.RU:
+					case NS_Localizator_5.AndroidFolderStructure.EN_LocalizationsNamesInInglshFILLD_BY_HANDS.RU:
 						return ListOfMyGoogleGames_WWWLocalizationEnum.EnumMain.RU.ToString();
 
 					default:

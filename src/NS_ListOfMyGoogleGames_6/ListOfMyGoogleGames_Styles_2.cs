@@ -33,8 +33,7 @@ namespace NS_ListOfMyGoogleGames_6
 			buttonStyleCenterAlign.active.background = ListOfMyGoogleGamesTextures.TextureButtonsActive_FromColor;
 			buttonStyleCenterAlign.active.textColor  = ListOfMyGoogleGames_Overwrite_2.ColorTextActive;
 
-			int zero = 0;
-			buttonStyleCenterAlign.padding = new RectOffset(zero, zero, zero, zero);
+			buttonStyleCenterAlign.padding = new RectOffset(0, 0, 0, 0);
 			buttonStyleCenterAlign.margin = new RectOffset(0, 0, 0, 0);
 		}
 
@@ -55,8 +54,7 @@ namespace NS_ListOfMyGoogleGames_6
 			Label_black_center.active.background = null;
 			Label_black_center.active.textColor  = Color.black;
 
-			int zero = 0;
-			Label_black_center.padding = new RectOffset(zero, zero, zero, zero);
+			Label_black_center.padding = new RectOffset(0, 0, 0, 0);
 			Label_black_center.margin = new RectOffset(0, 0, 0, 0);
 		}
 

@@ -9,12 +9,8 @@ namespace NS_MyGUI
         {
             get
             {
-                bool res = false;
-
                 // Always returns true, on every platform.
-                res = true; // hack for m.e.
-
-                return res;
+                return true; // hack for m.e.
             }
         }
     }

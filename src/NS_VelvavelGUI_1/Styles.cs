@@ -101,15 +101,11 @@ namespace NS_VelvavelGUI_1
             _in_style.fontSize = _in_textSize;
         }
 
-        /// <summary>
-        /// Takes a nullable colour but casts it directly; passing null throws
-        /// InvalidOperationException.
-        /// </summary>
-        private static void ChangeStyleTextColor(GUIStyle _in_style, Color? _in_color)
+        private static void ChangeStyleTextColor(GUIStyle _in_style, Color _in_color)
         {
-            _in_style.normal.textColor  = (Color)_in_color;
-            _in_style.hover.textColor = (Color)_in_color;
-            _in_style.active.textColor = (Color)_in_color;
+            _in_style.normal.textColor  = _in_color;
+            _in_style.hover.textColor = _in_color;
+            _in_style.active.textColor = _in_color;
         }
     }
 }

@@ -249,10 +249,7 @@ namespace PhotonForAndroid
 
 
 		private string GetPlatformString(){
-			string ret = string.Empty;
-			ret = "A";
-			
-			return ret;
+			return "A";
 		}
 
 
@@ -315,8 +312,7 @@ namespace PhotonForAndroid
 		
 		private Vector2 CalcTextSizeInLabe(string textToCalkSize){
 			GUIContent content = new GUIContent(textToCalkSize);
-			Vector2 vec = GUI.skin.label.CalcSize(content);
-			return vec;
+			return GUI.skin.label.CalcSize(content);
 		}
 	}
 }

@@ -51,8 +51,7 @@ public static class ScreenPersentage {
 	
 	private static void InitPersentToPixelProportion(){
 		// On 1080x1920, 1% is 10.8 px, so the 6% default font is (int)64.8 = 64 px.
-		float proportExact = screenSizePX /100f;
-		persentToPixelProportion =  proportExact;
+		persentToPixelProportion = screenSizePX /100f;
 	}
 	
 	private static void InitDefaultFontSize(){

@@ -93,7 +93,7 @@ namespace TALVAFEN
                                        Random.Range(middlePozititon.z, middlePozititon.z + 3));
 
             //Get the player object from the resources
-            player = (GameObject)PhotonNetwork.Instantiate(playerPathInResources, vec, Quaternion.identity, 0);
+            player = PhotonNetwork.Instantiate(playerPathInResources, vec, Quaternion.identity, 0);
             // Name and tag must be "Player" for the platform scripts to detect this avatar.
             player.name = "Player";
             player.tag = "Player";//for deactivate platform
