@@ -41,7 +41,7 @@ public class ClickOnMapItem : MonoBehaviour
     float   timerActivationPrecessing_lastTime  = 0;
 
     //offset from object
-    Vector3 linkKameraOffset = new Vector3(0, 0, 0);
+    Vector3 linkKameraOffset = Vector3.zero;
 
     //Important for static function
     static string clickedLabyinthName = string.Empty;

@@ -44,11 +44,11 @@ public class DROPABLE_RecalculateCameraMatrixForAndroidScreenAutorotate : MonoBe
 		if(Screen.height<Screen.width){
 			w = (float)Screen.height/(float)Screen.width;
 			// cot(fov/2): with fov 60 this is about 1.732.
-			h = Mathf.Cos((Mathf.PI/180)*(cam.fieldOfView/2))/Mathf.Sin((Mathf.PI/180)*(cam.fieldOfView/2));
+			h = Mathf.Cos(Mathf.Deg2Rad*(cam.fieldOfView/2))/Mathf.Sin(Mathf.Deg2Rad*(cam.fieldOfView/2));
 			f = w*h;
 		}else{
 			w = (float)Screen.width/(float)Screen.height;
-			f = Mathf.Cos((Mathf.PI/180)*(cam.fieldOfView/2))/Mathf.Sin((Mathf.PI/180)*(cam.fieldOfView/2));
+			f = Mathf.Cos(Mathf.Deg2Rad*(cam.fieldOfView/2))/Mathf.Sin(Mathf.Deg2Rad*(cam.fieldOfView/2));
 			h = w*f;
 		}
 

@@ -531,7 +531,7 @@ public class initLevel : MonoBehaviour {
 	void instantiateBlickKubes(int _i, int _j)
 	{
 		blockCubeInstantiated[blickNumber] = Instantiate(blockCube, new Vector3(_i * fMainCubeWidth, 0, _j * fMainCubeWidth), Quaternion.identity) as GameObject;
-		blockCubeInstantiated[blickNumber].transform.rotation = Quaternion.Euler(0, 0, 0);
+		blockCubeInstantiated[blickNumber].transform.rotation = Quaternion.identity;
 		// Only the neighbour past the last row has j equal to iLevelSize, and the path has just
 		// one room in the last row, so this name goes to a single block.
 		if(_j == iLevelSize)

@@ -38,7 +38,7 @@ namespace TALVAFEN
 
 
         private int canControllCounter = 0;
-        private Vector3 targetMovePosition = new Vector3(0f, 0f, 0f);
+        private Vector3 targetMovePosition = Vector3.zero;
 
 
 
@@ -46,7 +46,7 @@ namespace TALVAFEN
         private Vector3 cameraOffsetFromPlayer = new Vector3(0f, 2f, -3f);
 
         private string debugString = string.Empty;
-        private Vector3 starCamRot = new Vector3(0f, 0f, 0f);
+        private Vector3 starCamRot = Vector3.zero;
         
 
         float dpi = 160f;
