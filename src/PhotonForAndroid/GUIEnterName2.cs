@@ -150,15 +150,13 @@ namespace PhotonForAndroid
 
         string DeleteNoLettersOrDigits(string _inString)
         {
-            string processedString = _inString;
-            return new string((from c in processedString
+            return new string((from c in _inString
                                where char.IsLetterOrDigit(c) || char.IsWhiteSpace(c)
                                select c).ToArray());
         }
         string DeleteNoLettersNoDigitsAndSpaces(string _inString)
         {
-            string processedString = _inString;
-            return new string((from c in processedString
+            return new string((from c in _inString
                                where char.IsLetterOrDigit(c)
                                select c).ToArray());
         }

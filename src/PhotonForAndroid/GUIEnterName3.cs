@@ -184,14 +184,14 @@ namespace PhotonForAndroid
 
             InitAutoflag();
 
-            bool __retBool_SendBooBack = false;
+            bool __retBool = false;
 
             // Only the main screen can return true. The selection screens return false and switch
             // state on the pass where an entry is pressed. SELECT_SECOND_NAME draws nothing.
             switch (en_curentGUIState)
             {
                 case En_curentGUIState.MAIN_MANU_OF_ENTER_NAME:
-                    __retBool_SendBooBack = Processing_MainEnterNameMenu();
+                    __retBool = Processing_MainEnterNameMenu();
                     break;
 
 
@@ -215,7 +215,7 @@ namespace PhotonForAndroid
 
 
 
-            return __retBool_SendBooBack;
+            return __retBool;
         }
 
 
@@ -226,7 +226,7 @@ namespace PhotonForAndroid
         /// </summary>
         bool Processing_MainEnterNameMenu()
         {
-            bool __retBool_SendBooBack = false;
+            bool __retBool = false;
 
             GUI.Box(new Rect(0, NS_AdMobVelvavel.AdsSizeHelper.Banner_HEIGHT_PIXELS, Screen.width, Screen.height - NS_AdMobVelvavel.AdsSizeHelper.Banner_HEIGHT_PIXELS), string.Empty);
 
@@ -237,7 +237,7 @@ namespace PhotonForAndroid
             if (NS_MyGUI.VelvavelGUIStatic.ButtonShowStates(__rect, NS_Localizator_5.Localizator.I.String(LE_XML_common.PLAY), TextAnchor.MiddleCenter, false) == NS_MyGUI.VelvavelGUIStatic.EnButtonState.UP_ON_DOWN_RECT)
             {
                 EnterNameBase.Instance().NameWasEntered = true;
-                __retBool_SendBooBack = true;
+                __retBool = true;
                 PlayerPrefs.SetString("PlayerNAme", GlobalLevelVars.Name);
             }
 
@@ -255,7 +255,7 @@ namespace PhotonForAndroid
             }
 
 
-            return __retBool_SendBooBack;
+            return __retBool;
         }
 
         #region < Алгоритмы выбора и скроллы >
@@ -268,7 +268,7 @@ namespace PhotonForAndroid
         {
             int __subtitlesHeightDinamic = MyChat_Settings.SmallChatLineHeightGet();
 
-            bool __retBool_SendBooBack = false;
+            bool __retBool = false;
 
 
             int __lineNamePositionXPixel = ScreenPersantage_v1f1.ScreenPersentage.PersentToPX(90);
@@ -311,7 +311,7 @@ namespace PhotonForAndroid
 
                 if (__button_2strings_Info.Pressd)
                 {
-                    __retBool_SendBooBack = true;
+                    __retBool = true;
 
                     // Only the part before '@' is stored, so "Adam@ Man of Earth" gives "Adam".
                     selectedFirstName = __splitedNameArr[0];
@@ -331,7 +331,7 @@ namespace PhotonForAndroid
 
 
             __offsetStartScroll_Y_pixel = 0;
-            return __retBool_SendBooBack;
+            return __retBool;
         }
 
 
@@ -343,7 +343,7 @@ namespace PhotonForAndroid
         bool Processing_IndexSelection()
         {
             int __subtitlesHeightDinamic = MyChat_Settings.SmallChatLineHeightGet();
-            bool __retBool_SendBooBack = false;
+            bool __retBool = false;
 
 
             int __lineNamePositionXPixel = ScreenPersantage_v1f1.ScreenPersentage.PersentToPX(90);
@@ -363,9 +363,7 @@ namespace PhotonForAndroid
 
             for (int i = 0; i < maxNamesIndexCount; i++)
             {
-                string __localizedString = (i).ToString();
-
-                string __stringToDraw = __localizedString;
+                string __localizedString = i.ToString();
 
 
 
@@ -373,14 +371,14 @@ namespace PhotonForAndroid
                     0,
                     __offsetStartScroll_Y_pixel,
                     __lineNamePositionXPixel,
-                    __stringToDraw,
+                    __localizedString,
                     TextAnchor.UpperLeft,
                     false
                     );
 
                 if (__button_2strings_Info.Pressd)
                 {
-                    __retBool_SendBooBack = true;
+                    __retBool = true;
 
                     selectedNameIndex = __localizedString;
                     // Picking 0 clears the number, so the name gets no trailing " 0".
@@ -399,7 +397,7 @@ namespace PhotonForAndroid
 
             GUI.EndScrollView();
             __offsetStartScroll_Y_pixel = 0;
-            return __retBool_SendBooBack;
+            return __retBool;
         }
 
 
@@ -421,15 +419,13 @@ namespace PhotonForAndroid
         //***************  резервное
         string DeleteNoLettersOrDigits(string _inString)
         {
-            string processedString = _inString;
-            return new string((from c in processedString
+            return new string((from c in _inString
                                where char.IsLetterOrDigit(c) || char.IsWhiteSpace(c)
                                select c).ToArray());
         }
         string DeleteNoLettersNoDigitsAndSpaces(string _inString)
         {
-            string processedString = _inString;
-            return new string((from c in processedString
+            return new string((from c in _inString
                                where char.IsLetterOrDigit(c)
                                select c).ToArray());
         }

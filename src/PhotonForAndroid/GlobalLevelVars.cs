@@ -49,8 +49,7 @@ namespace PhotonForAndroid
 
         static string DeleteNoLettersNoDigitsAndSpaces(string _inString)
         {
-            string processedString = _inString;
-            return new string((from c in processedString
+            return new string((from c in _inString
                                where char.IsLetterOrDigit(c)
                                select c).ToArray());
         }

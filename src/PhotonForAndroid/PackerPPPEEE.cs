@@ -30,7 +30,7 @@ namespace PhotonForAndroid
         public static string Pack(GameObject _go)
         {
             System.Globalization.CultureInfo invariant = System.Globalization.CultureInfo.InvariantCulture;
-            return "" + _go.transform.position.x.ToString(invariant)
+            return _go.transform.position.x.ToString(invariant)
                 + "@" + _go.transform.position.y.ToString(invariant)
                 + "@" + _go.transform.position.z.ToString(invariant)
                 + "@" + _go.transform.eulerAngles.x.ToString(invariant)

@@ -21,18 +21,18 @@ namespace TALVAFEN
 
         public static void RePack(string _dataString)
         {
-            string[] dataString = _dataString.Split('@');
+            string[] splitedPoseArr = _dataString.Split('@');
             // Wrong field count is logged and the previous Position and Eulers are kept;
             // float.Parse throws on text it cannot read.
-            if (dataString.Length != 6)
+            if (splitedPoseArr.Length != 6)
             {
                 Debug.Log("PackerPPPEEE: " + _dataString);
                 Debug.LogError("class PackerPPPEEE - function RePack");
                 return;
             }
             System.Globalization.CultureInfo invariant = System.Globalization.CultureInfo.InvariantCulture;
-            Position = new Vector3(float.Parse(dataString[0], invariant), float.Parse(dataString[1], invariant), float.Parse(dataString[2], invariant));
-            Eulers = new Vector3(float.Parse(dataString[3], invariant), float.Parse(dataString[4], invariant), float.Parse(dataString[5], invariant));
+            Position = new Vector3(float.Parse(splitedPoseArr[0], invariant), float.Parse(splitedPoseArr[1], invariant), float.Parse(splitedPoseArr[2], invariant));
+            Eulers = new Vector3(float.Parse(splitedPoseArr[3], invariant), float.Parse(splitedPoseArr[4], invariant), float.Parse(splitedPoseArr[5], invariant));
         }
     }
 }

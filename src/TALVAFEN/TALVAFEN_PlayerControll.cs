@@ -55,8 +55,8 @@ namespace TALVAFEN
 
         float rotatedSumm = 0f;
 
-		bool needChangeWindSize = false;
-		float cashedWindSize = 0f;
+		bool needChangeWingsSize = false;
+		float cachedWingsSize = 0f;
 
         public static TALVAFEN_PlayerControll Instance
         {
@@ -141,8 +141,8 @@ namespace TALVAFEN
 		void InitWingsSize(float size)
 		{
 			if (windManager == null) {
-				needChangeWindSize = true;
-				cashedWindSize = size;
+				needChangeWingsSize = true;
+				cachedWingsSize = size;
 			} else {
 				windManager.SetWingsSize (size);
 			}
@@ -204,10 +204,10 @@ namespace TALVAFEN
             }
 
 			// Applies a size that InitWingsSize cached because windManager did not exist yet.
-			if(needChangeWindSize && windManager != null)
+			if(needChangeWingsSize && windManager != null)
 			{
-				needChangeWindSize = false;
-				windManager.SetWingsSize(cashedWindSize);
+				needChangeWingsSize = false;
+				windManager.SetWingsSize(cachedWingsSize);
 			}
 
             if (!nameWasSend && EnterNameBase.Instance().NameWasEntered)
@@ -362,7 +362,7 @@ namespace TALVAFEN
             {
                 if (rayHit.collider.gameObject.name == "Terrain")
                 {
-                    if(Vector3.Angle(rayHit.normal, new Vector3(0f,1f,0f)) > 50)
+                    if(Vector3.Angle(rayHit.normal, Vector3.up) > 50)
                     {
                         MoveTrue = false;
                     }

@@ -116,19 +116,19 @@ namespace TALVAFEN
             MySkin.Instance.Apply();
             ScreenPersantage_v1f1.ScreenPersentage.AdaptFontSize();
             GUI.skin.button.alignment = TextAnchor.UpperLeft;
-            string s = string.Empty;
+            string statsText = string.Empty;
 
 
-            int FormalY = SmallChatLineBottomPositionY_PIXELS + ScreenPersantage_v1f1.ScreenPersentage.PersentToPX(0.5f);
+            int buttonY = SmallChatLineBottomPositionY_PIXELS + ScreenPersantage_v1f1.ScreenPersentage.PersentToPX(0.5f);
 
             // Rounds to four decimals: 0.0523456 becomes 0.0523.
-            float roundedWingsizePxSize = Mathf.Round(wingSize * 10000f) / 10000f;
+            float roundedWingSize = Mathf.Round(wingSize * 10000f) / 10000f;
             switch (enCurentStatisticState)
             {
                 case EN_CURENT_STATISTIC_STATE.SMALL_WINDOW:
                     {
-                        s = ("WS:" + roundedWingsizePxSize) + "\nWE:" + ((int)curentForcesReserv);
-                        if (GUI.Button(new Rect(0, FormalY, infoAreaWidthPX_AD, infoAreaHeightPX_AD), s))
+                        statsText = ("WS:" + roundedWingSize) + "\nWE:" + ((int)curentForcesReserv);
+                        if (GUI.Button(new Rect(0, buttonY, infoAreaWidthPX_AD, infoAreaHeightPX_AD), statsText))
                         {
                             enCurentStatisticState = EN_CURENT_STATISTIC_STATE.BIG_WINDOW;
                         }
@@ -136,8 +136,8 @@ namespace TALVAFEN
                     }
                 case EN_CURENT_STATISTIC_STATE.BIG_WINDOW:
                     {
-                        s = "WS" + '(' + Localizator.I.String(LE_XML_common.WINGS_SIZE) + "): " + (roundedWingsizePxSize) + "\nWE" + '(' + Localizator.I.String(LE_XML_common.WINGS_ENERGY) + "):" + ((int)curentForcesReserv);
-                        if (GUI.Button(new Rect(0, FormalY, infoAreaBigWidthPX_AD, infoAreaBigHeightPX_AD), s))
+                        statsText = "WS" + '(' + Localizator.I.String(LE_XML_common.WINGS_SIZE) + "): " + (roundedWingSize) + "\nWE" + '(' + Localizator.I.String(LE_XML_common.WINGS_ENERGY) + "):" + ((int)curentForcesReserv);
+                        if (GUI.Button(new Rect(0, buttonY, infoAreaBigWidthPX_AD, infoAreaBigHeightPX_AD), statsText))
                         {
                             enCurentStatisticState = EN_CURENT_STATISTIC_STATE.SMALL_WINDOW;
                         }
@@ -251,7 +251,7 @@ namespace TALVAFEN
         /// <summary>
         /// Runs every frame and clamps the size to 1, saving the clamped value.
         /// </summary>
-        void Antichit_WindsSize()
+        void Antichit_WingsSize()
         {
             if (wingSize > 1f) { wingSize = 1f;
             
@@ -279,7 +279,7 @@ namespace TALVAFEN
 
         void Update()
         {
-            Antichit_WindsSize(); //Застраховка большого размера крыльев
+            Antichit_WingsSize(); //Застраховка большого размера крыльев
 
 			// SimulateWinding flaps without any physics or energy use.
 			if (SimulateWinding)
