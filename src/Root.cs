@@ -4,7 +4,7 @@ using UnityEngine;
 /// Rebroadcasts Update, OnGUI and Start to subscribers.
 /// </summary>
 public class Root : MonoBehaviour {
-	private const string rotName = "[ROOT]";
+	private const string rootName = "[ROOT]";
 	private static Root instance;
 	public static Root Instance {
 		get {

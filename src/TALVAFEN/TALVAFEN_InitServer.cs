@@ -37,7 +37,7 @@ namespace TALVAFEN
         {
             string roomVersion = "v2";
             string roomToJoin = string.Empty;
-            bool isFull = false;
+            bool roomFound = false;
             int cRoomsCount = 0;
             // Level "Lvl2" gives "L_v2_vl2": the first character, the version, then the rest of
             // the name. An empty level name throws here.
@@ -55,9 +55,7 @@ namespace TALVAFEN
                     if (roomNameParts[0] == nameToFind && game.playerCount < 20)
                     {
                         roomToJoin = game.name;
-                        // Despite its name, isFull means a joinable room with fewer than 20
-                        // players was found.
-                        isFull = true;
+                        roomFound = true;
                         break;
                     }
                 }
@@ -66,7 +64,7 @@ namespace TALVAFEN
                 }
             }
 
-            if (isFull)
+            if (roomFound)
             {
                 Debug.Log("!F))joined to  " + roomToJoin + "/" + cRoomsCount);
                 PhotonNetwork.JoinRoom(roomToJoin);

@@ -30,7 +30,7 @@ namespace timekiller_FLOOR_0_1
 		/// </summary>
 		private bool isActive = false;
 		
-		private VelvavelGUINoStatic	velvavelGuiNiStatic = new VelvavelGUINoStatic();
+		private VelvavelGUINoStatic	velvavelGuiNoStatic = new VelvavelGUINoStatic();
 		
 		/// <summary>
 		/// Top of the text panel in pixels: small chat line height plus banner height. It is
@@ -362,7 +362,7 @@ namespace timekiller_FLOOR_0_1
 				
 				// Opens the scroll view that GUI.EndScrollView closes below. The content height it
 				// scrolls over is the scrollArea stored on an earlier pass.
-				velvavelGuiNiStatic.BeginScrolView (sectionRect);
+				velvavelGuiNoStatic.BeginScrolView (sectionRect);
 
 
 				// Inner area inset by offsetPixels at left and top. Its width also loses two more
@@ -376,12 +376,12 @@ namespace timekiller_FLOOR_0_1
 				GUILayout.BeginArea(rect);
 				
 				// Heights of 30 or less are ignored, so a tiny measurement never replaces the
-				// stored height. Example: hi = 400 and offsetPixels = 10 give scrollArea = 470,
+				// stored height. Example: textHeight = 400 and offsetPixels = 10 give scrollArea = 470,
 				// used as both area height and scroll content height on the next pass.
-				float hi = GUILayoutUtility.GetRect(new GUIContent(storyList[nextSroryIndex]), "label").height;
-				if(hi > 30){
-					scrollArea = (hi + offsetPixels*7);
-					velvavelGuiNiStatic.scrollArea = new Vector2 (0, scrollArea);
+				float textHeight = GUILayoutUtility.GetRect(new GUIContent(storyList[nextSroryIndex]), "label").height;
+				if(textHeight > 30){
+					scrollArea = (textHeight + offsetPixels*7);
+					velvavelGuiNoStatic.scrollArea = new Vector2 (0, scrollArea);
 				}
 
 
