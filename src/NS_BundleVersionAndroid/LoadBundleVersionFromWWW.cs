@@ -103,14 +103,14 @@ public class LoadBundleVersionFromWWW : MonoBehaviour
 	{
 		if(loadStarted)
 		{
-			if (IsWaitingToLong())
+			if (IsWaitingTooLong())
 			{
 				waitTooLong = true;
 			}
 		}
 	}
 
-	bool IsWaitingToLong()
+	bool IsWaitingTooLong()
 	{
 		curentLoadTime = Time.time - lastTime;
 		

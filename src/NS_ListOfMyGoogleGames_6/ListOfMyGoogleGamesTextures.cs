@@ -22,19 +22,19 @@ namespace NS_ListOfMyGoogleGames_6
 
         static ListOfMyGoogleGamesTextures()
 		{
-			InitTetureBackground();
+			InitTextureBackground();
             Init_TextureButtons();
 			Init_TextureChatButtons();
             Init_TextureButtonsActive();
 			Init_TextureChatButtonsActive();		
-            Init_TextureCantLoadFromHostinge();
+            Init_TextureCantLoadFromHosting();
             
             Init_LoadFromREsources_RedCross();
             Init_LoadFromREsources_LoadingImage();
 		}
 
 		
-		private static void InitTetureBackground()
+		private static void InitTextureBackground()
 		{
 			Texture_Background = new Texture2D( 1, 1,  TextureFormat.RGBA32, false );
             
@@ -79,7 +79,7 @@ namespace NS_ListOfMyGoogleGames_6
             TextureChatButtonsActive_FromColor.Apply();
         }
         
-        private static void Init_TextureCantLoadFromHostinge()
+        private static void Init_TextureCantLoadFromHosting()
         {
             TextureCantLoadFromHosting_FromColor = new Texture2D( 1, 1, TextureFormat.RGBA32, false );
             

@@ -238,10 +238,10 @@ public class ListOfMyGoogleGames_GUI
 			bool boolPressd;
 			
 			Rect rectpanelSeparateGamePanel = ListOfMyGoogleGames_Overwrite.GetRect_SeparatePanel_GamePanel();
-			float imageSideSquadsize = rectpanelSeparateGamePanel.height;
+			float imageSideSquareSize = rectpanelSeparateGamePanel.height;
 			
-			rectAllGamesSlideLine.height = imageSideSquadsize;
-			rectAllGamesSlideLine.width = imageSideSquadsize;
+			rectAllGamesSlideLine.height = imageSideSquareSize;
+			rectAllGamesSlideLine.width = imageSideSquareSize;
 
 			boolPressd = GUI.Button(rectAllGamesSlideLine, "<",ListOfMyGoogleGames_Styles.buttonTextCenterStyle);
 			

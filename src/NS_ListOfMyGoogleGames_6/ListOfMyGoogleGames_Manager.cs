@@ -54,7 +54,7 @@ namespace NS_ListOfMyGoogleGames_6
             if (ListOfMyGoogleGames_LoadFromWWW.Instance().GetOnlyOneAppAdvertationIndex() >= 0
                 && listOfMyGoogleGames_GUI.GetEN_curentState () == ListOfMyGoogleGames_GUI.EN_curentState.PANEL_MAIN)
             {
-                SelectApplicanionThatSouldBeAllTheTime();
+                SelectApplicationThatShouldBeAllTheTime();
             }
             else
                 if (ListOfMyGoogleGames_LoadFromWWW.Instance().GetOnlyOneAppAdvertationIndex() == -1
@@ -82,7 +82,7 @@ namespace NS_ListOfMyGoogleGames_6
             }
         }
 
-        public void SelectApplicanionThatSouldBeAllTheTime()
+        public void SelectApplicationThatShouldBeAllTheTime()
         { 
             curentIndexOfGame = ListOfMyGoogleGames_LoadFromWWW.Instance().GetOnlyOneAppAdvertationIndex();
         }
@@ -117,14 +117,14 @@ namespace NS_ListOfMyGoogleGames_6
 
         void Init()
         {
-            InitFinctionMain();   
+            InitFunctionMain();   
         }
 
         /// <summary>
         /// Starts the web load and hooks the game-pressed event so a selected game opens its
         /// marketURL.
         /// </summary>
-        void InitFinctionMain()
+        void InitFunctionMain()
         {
             ListOfMyGoogleGames_LoadFromWWW.Instance().LoadInfoFromWWW();
 

@@ -67,7 +67,7 @@ namespace NS_ListOfMyGoogleGames_6
                 &&
                 listOfMyGoogleGames_GUI.GetEN_curentState() == ListOfMyGoogleGames_GUI2.EN_curentState.PANEL_CLOSED  )
             {
-                SelectApplicanionThatSouldBeAllTheTime();
+                SelectApplicationThatShouldBeAllTheTime();
             }
             else if(  ListOfMyGoogleGames_LoadFromWWW.Instance().GetOnlyOneAppAdvertationIndex() == -1 
                       &&
@@ -95,7 +95,7 @@ namespace NS_ListOfMyGoogleGames_6
             }
         }
         
-        public void SelectApplicanionThatSouldBeAllTheTime()
+        public void SelectApplicationThatShouldBeAllTheTime()
         {
            curentIndexOfGame = ListOfMyGoogleGames_LoadFromWWW.Instance().GetOnlyOneAppAdvertationIndex();
         }
@@ -124,13 +124,13 @@ namespace NS_ListOfMyGoogleGames_6
         
         void Init()
         {
-            InitFinctionMain();
+            InitFunctionMain();
         }
         
         /*
-         *   INIT FINCTION MAIN
+         *   INIT FUNCTION MAIN
          */   
-        void InitFinctionMain()
+        void InitFunctionMain()
         {
             ListOfMyGoogleGames_LoadFromWWW.Instance().LoadInfoFromWWW();
             listOfMyGoogleGames_GUI.Event_BUTTON_PRESSD_GAME_ADVERTISMENT += HandlerEvent_BUTTON_PRESSD_GAME_ADVERTISMENT;

@@ -4,7 +4,7 @@ namespace NS_VelvavelGUI_1
     /// Constants are compiled into callers, so changing them needs those callers rebuilt.
     /// </summary>
     public static class PrivateSettings {
-        public const string PuginName = "VelvavelGUI";
+        public const string PluginName = "VelvavelGUI";
         public const string NamespaceName = "NS_VelvavelGUI";
     }
 }
